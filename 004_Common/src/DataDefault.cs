@@ -1,0 +1,13 @@
+namespace Common
+{
+    public static class DataDefault
+    {
+        /// <summary>
+        /// These are not readonly, so any caller can change them globally.
+        /// </summary>
+        public static char STATUSCODE_OFF = '_';
+
+        public static string STATUS_OFF = "off";
+        public static string STATUS_ON = "on";
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+
+namespace RailwaySimulator
+{
+    public class CommonMethods
+    {
+        public static string[] ParseRawData(string raw_data)
+        {
+            string[] parseDataArray;
+            parseDataArray = raw_data.Trim().Split(',');
+            return parseDataArray;
+        }
+
+        public static DateTime ConvertStringToDateTime(string date, string time)
+        {
+            DateTime parseDateTime = default(DateTime);
+            try
+            {
+                string[] parseDateArray = new string[3];
+                string date_trim = date.Trim();
+                parseDateArray = date_trim.Split('/');
+                string[] parseTimeArray = new string[3];
+
+                string time_trim = time.Trim();
+                parseTimeArray = time_trim.Split(':');
+
+                int parseDateDay = Convert.ToInt32(parseDateArray[0]);
+                int parseDateMonth = Convert.ToInt32(parseDateArray[1]);
+                // Year is two digits and always placed in the 2000s, so "24" gives 2024.
+                int parseDateYear = Convert.ToInt32("20" + parseDateArray[2]);
+
+                int parseTimeHour = Convert.ToInt32(parseTimeArray[0]);
+                int parseTimeMinute = Convert.ToInt32(parseTimeArray[1]);
+                int parseTimeSecond = Convert.ToInt32(parseTimeArray[2]);
+
+                parseDateTime = new DateTime(parseDateYear, parseDateMonth, parseDateDay, parseTimeHour, parseTimeMinute, parseTimeSecond);
+
+            }
+            catch
+            {
+                // Any parse failure, including a missing field or an impossible date, yields
+                // midnight 1970-01-01 instead of throwing.
+                parseDateTime = new DateTime(1970, 1, 1);
+            }
+
+            return parseDateTime;
+
+        }
+        
+        /// <summary>
+        /// Each character must be a digit or '_'; '_' becomes -1, any other character throws
+        /// FormatException.
+        /// </summary>
+        public static int[] ConvertStringToIntArray(string  strArr)
+        {
+            int[] arrInt = new int[strArr.Length];
+            int i = 0;
+            foreach (char strChar in strArr)
+            {
+                if (strChar.Equals('_'))
+                {
+                    arrInt[i] = -1;
+                }
+                else
+                {
+                    arrInt[i] = Convert.ToInt32(strChar.ToString());
+                }
+                i++;
+            }
+            return arrInt;
+        }
+
+        /// <summary>
+        /// Returns one slot per check: slot i holds i for a water sensor read out of range, slot 7
+        /// holds 7 for low voltage, and -1 marks a pass. Slot 6 is never written and stays 0.
+        /// </summary>
+        public static int[] GetErrorSensor(string[] dataArray)
+        {
+            int[] errorSensor = new int[8];
+            for (int i = 0; i < 6; i++)
+            {
+                // Water sensors are fields 8 to 13, so dataArray needs at least 16 fields; field
+                // 15 is the supply voltage.
+                double temp = ConvertStringToDouble(dataArray[i + 8]);
+                if (temp < 15 || temp > 1000)
+                {
+                    errorSensor[i] = i;
+                }
+                else
+                {
+                    errorSensor[i] = -1;
+                }
+
+            }
+            double vol = ConvertStringToDouble(dataArray[15]);
+            if (vol < 22)
+            {
+                errorSensor[7] = 7;
+            }
+            else
+            {
+                errorSensor[7] = -1;
+            }
+            return errorSensor;
+        }
+
+        /// <summary>
+        /// Input is an integer in tenths, so "153" gives 15.3. Text with a decimal point throws
+        /// rather than parsing.
+        /// </summary>
+        public static double ConvertStringToDouble(string number)
+        {
+            int parseNumber = Convert.ToInt32(number);
+            double result = parseNumber/10.0;
+            return result;
+        }
+
+        /// <summary>
+        /// Only codes 10 to 15 count as true.
+        /// </summary>
+        public static bool CCTDStatus(int statusOfSystem)
+        {
+            switch (statusOfSystem)
+            {
+                case 10:
+                case 11:
+                case 12:
+                case 13:
+                case 14:
+                case 15:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+    }
+}

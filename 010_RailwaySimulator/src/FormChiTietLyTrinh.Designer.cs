@@ -1,0 +1,49 @@
+namespace RailwaySimulator
+{
+    partial class FormChiTietLyTrinh
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // FormChiTietLyTrinh
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(484, 481);
+            this.MaximizeBox = false;
+            this.Name = "FormChiTietLyTrinh";
+            this.Text = "FormChiTietLyTrinh";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormChiTietLyTrinh_FormClosing);
+            this.Load += new System.EventHandler(this.FormChiTietLyTrinh_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}
