@@ -11,13 +11,14 @@ namespace SYMEDOR.Connection.Extensions
 	{
 		private static string TimeoutPropertyKey = "RequestTimeout";
 
-		public static void SetTimeout(this HttpRequestMessage request, TimeSpan? timeout)
+		public static HttpRequestMessage SetTimeout(this HttpRequestMessage request, TimeSpan? timeout)
 		{
 			if (request == null)
 			{
 				throw new ArgumentNullException("request");
 			}
 			request.Properties[TimeoutPropertyKey] = timeout;
+			return request;
 		}
 
 		public static TimeSpan? GetTimeout(this HttpRequestMessage request)

@@ -1,0 +1,7 @@
+namespace SYMEDOR.Connection.Models
+{
+	public class ExceptionResponse
+	{
+		public string Content { get; set; }
+	}
+}

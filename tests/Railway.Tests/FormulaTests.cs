@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Railway.Tests
+{
+    public class FormulaTests
+    {
+        [Fact]
+        public void Placeholder() { Assert.True(true); }
+    }
+}
