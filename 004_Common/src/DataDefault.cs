@@ -7,6 +7,8 @@ namespace Common
         /// </summary>
         public static char STATUSCODE_OFF = '_';
 
+        public static char DELIMITER_CHAR = ',';
+
         public static string STATUS_OFF = "off";
         public static string STATUS_ON = "on";
     }

@@ -1,0 +1,8 @@
+using Railway.Models;
+
+namespace Common.Models
+{
+    public class UserGetModel : User
+    {
+    }
+}
