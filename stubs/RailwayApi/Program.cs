@@ -176,7 +176,7 @@ app.MapGet("/api/Values/GetReportData", (HttpRequest r) =>
     string Link(int page) => $"/api/Values/GetReportData?stationId={stationId}&pageNum={page}&pageSize={pageSize}"
         + $"&startTime={Uri.EscapeDataString(r.Query["startTime"])}&endTime={Uri.EscapeDataString(r.Query["endTime"])}";
     return Results.Json(Api.Page(data, rows.Skip((pageNum - 1) * pageSize).Take(pageSize).ToList(), pageCount,
-        pageNum < pageCount ? Link(pageNum + 1) : "", pageNum > 1 ? Link(Math.Min(pageNum - 1, Math.Max(pageCount, 1))) : ""));
+        pageNum < pageCount ? Link(pageNum + 1) : "", pageNum > 1 ? Link(pageNum - 1) : ""));
 });
 
 app.MapGet("/api/Values/GetLatestDataForAllStations", (HttpRequest r) =>
@@ -358,7 +358,7 @@ static class Api
     public static bool IsOfType(StationRow s, int getType) =>
         getType == 2 || (getType == 0 && (s.type ?? 0) == (int)StationType.Station) || (getType == 1 && s.type == (int)StationType.Crossing);
 
-    public static IEnumerable<StationRow> Ordered(IEnumerable<StationRow> stations) => stations.OrderBy(s => s.disp_order).ThenBy(s => s.id);
+    public static IEnumerable<StationRow> Ordered(IEnumerable<StationRow> stations) => stations.OrderBy(s => s.company_id).ThenBy(s => s.disp_order).ThenBy(s => s.id);
 
     public static List<ValueRow> InOrder(IEnumerable<ValueRow> values) => values.OrderBy(v => v.happened).ThenBy(v => v.id).ToList();
 
