@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using SYMEDOR.Connection;
+using SYMEDOR.Connection.Obsolete;
+using Xunit;
+
+namespace Railway.Tests
+{
+    /// <summary>L1: the HTTP clients against an HttpListener on loopback that echoes method, path and body.</summary>
+    [Collection("Network")]
+    public class ConnectionTests : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly string url;
+
+        public ConnectionTests()
+        {
+            url = "http://127.0.0.1:" + FreePort() + "/";
+            listener.Prefixes.Add(url);
+            listener.Start();
+            Task.Run(Serve);
+        }
+
+        async Task Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = await listener.GetContextAsync(); } catch { return; }
+                _ = Task.Run(async () =>
+                {
+                    try
+                    {
+                        var req = ctx.Request;
+                        string body = new StreamReader(req.InputStream).ReadToEnd();
+                        if (req.Url.AbsolutePath == "/slow") await Task.Delay(3000);
+                        ctx.Response.StatusCode = req.Url.AbsolutePath == "/missing" ? 404 : 200;
+                        byte[] bytes = Encoding.UTF8.GetBytes(req.HttpMethod + " " + req.Url.AbsolutePath + " " + body);
+                        ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        ctx.Response.Close();
+                    }
+                    catch { }
+                });
+            }
+        }
+
+        public void Dispose() => listener.Close();
+
+        internal static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        [Fact]
+        public async Task GetAndPostWithBodySucceed()
+        {
+            var get = await HttpConnection.GetDataAsync(url + "a", TimeSpan.FromSeconds(5));
+            Assert.True(get.Success);
+            Assert.Equal("GET /a ", get.Content);
+
+            var post = await HttpConnection.PostDataAsync(url + "b", "{\"x\":1}", TimeSpan.FromSeconds(5), CancellationToken.None);
+            Assert.True(post.Success);
+            Assert.Equal("POST /b {\"x\":1}", post.Content);
+        }
+
+        [Fact]
+        public async Task NonSuccessStatusKeepsServerBody()
+        {
+            var r = await HttpConnection.GetDataAsync(url + "missing", TimeSpan.FromSeconds(5));
+            Assert.False(r.Success);
+            Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
+            Assert.Equal("GET /missing ", r.Content);
+        }
+
+        [Fact]
+        public async Task RequestOutlivingItsTimeoutThrowsTimeout()
+        {
+            await Assert.ThrowsAsync<TimeoutException>(
+                () => HttpConnection.GetDataAsync(url + "slow", TimeSpan.FromMilliseconds(300)));
+        }
+
+        [Fact]
+        public async Task ObsoleteConnections()
+        {
+            Assert.Equal("", Connection.RequestAndResponse("http://127.0.0.1:" + FreePort() + "/"));
+            Assert.Equal("GET /c ", await Connection2.GetDataAsync(url + "c", CancellationToken.None));
+        }
+    }
+}
