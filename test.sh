@@ -5,4 +5,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 pids=()
 trap 'for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done' EXIT
+# --- Video feed stand-in (issue 9): stubs/VideoFeed on a free loopback port; tests read VIDEO_FEED_URL.
+dotnet build stubs/VideoFeed/VideoFeed.csproj -nologo -v q
+VIDEO_FEED_PORT=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+dotnet stubs/VideoFeed/bin/Debug/net10.0/VideoFeed.dll --urls "http://127.0.0.1:$VIDEO_FEED_PORT" --data stubs/VideoFeed/videos.json >/dev/null & pids+=($!)
+export VIDEO_FEED_URL="http://127.0.0.1:$VIDEO_FEED_PORT"
+for _ in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$VIDEO_FEED_PORT") 2>/dev/null && break; sleep 0.1; done
+# --- end video feed stand-in
 xvfb-run -a dotnet test Railway.slnx "$@"
