@@ -6,9 +6,12 @@ cd "$(dirname "$0")"
 pids=()
 tmp=$(mktemp -d)
 trap 'for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; rm -rf "$tmp"' EXIT
+dotnet build Railway.slnx
+dotnet build stubs/RailwayApi -nologo -v q
+dotnet build stubs/VideoFeed/VideoFeed.csproj -nologo -v q
+dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
 
 # The railway web API stand-in, on a free loopback port, with a copy of its data file.
-dotnet build stubs/RailwayApi -nologo -v q
 cp stubs/RailwayApi/data.json "$tmp/railway-api.json"
 dotnet stubs/RailwayApi/bin/Debug/net10.0/RailwayApi.dll --urls http://127.0.0.1:0 \
     --data "$tmp/railway-api.json" >"$tmp/railway-api.log" 2>&1 &
@@ -18,11 +21,25 @@ RAILWAY_API_URL=$(grep -o 'http://127\.0\.0\.1:[0-9]*' "$tmp/railway-api.log" | 
     || { cat "$tmp/railway-api.log"; exit 1; }
 export RAILWAY_API_URL
 
-# --- Video feed stand-in (issue 9): stubs/VideoFeed on a free loopback port; tests read VIDEO_FEED_URL.
-dotnet build stubs/VideoFeed/VideoFeed.csproj -nologo -v q
+# The video feed stand-in on a free loopback port; tests read VIDEO_FEED_URL.
 VIDEO_FEED_PORT=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
 dotnet stubs/VideoFeed/bin/Debug/net10.0/VideoFeed.dll --urls "http://127.0.0.1:$VIDEO_FEED_PORT" --data stubs/VideoFeed/videos.json >/dev/null & pids+=($!)
 export VIDEO_FEED_URL="http://127.0.0.1:$VIDEO_FEED_PORT"
 for _ in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$VIDEO_FEED_PORT") 2>/dev/null && break; sleep 0.1; done
-# --- end video feed stand-in
-xvfb-run -a dotnet test Railway.slnx "$@"
+
+# SQL Server stand-in for 008_RailwayData on 127.0.0.1:1433, where its connection string
+# (Data Source=localhost, default port) leads. The test of a repository with no server
+# answering runs before it starts.
+if (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
+    echo "test.sh: 127.0.0.1:1433 is taken; the SQL Server stand-in (stubs/SqlServer) needs it" >&2
+    exit 1
+fi
+dotnet test Railway.slnx --no-build --filter "SqlServer=none"
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll >"$tmp/sqlserver.log" 2>&1 &
+pids+=($!)
+until grep -q listening "$tmp/sqlserver.log"; do
+    kill -0 "${pids[-1]}" 2>/dev/null || { cat "$tmp/sqlserver.log" >&2; exit 1; }
+    sleep 0.2
+done
+
+xvfb-run -a dotnet test Railway.slnx --no-build --filter "SqlServer!=none" "$@"
