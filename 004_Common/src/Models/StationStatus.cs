@@ -2,7 +2,7 @@ using Common;
 using System;
 using System.Collections.Generic;
 
-namespace RailwayMonitoringApplication.Models
+namespace Common.Models
 {
     /// <summary>
     /// Tracks a station's open alarms, grouped by level, and when it last sent data.
@@ -13,12 +13,12 @@ namespace RailwayMonitoringApplication.Models
        
         /// <summary>
         /// A smaller enum value counts as more severe. Levels with no open alarms are skipped, so a
-        /// station with none reports LOW.
+        /// station with none reports NotAvailable.
         /// </summary>
         public EnumAlarmLevel HighestAlarmLevel
         {
             get {
-                var highestStatus = EnumAlarmLevel.LOW;
+                var highestStatus = EnumAlarmLevel.NotAvailable;
                 foreach (var kvp in _alarmsCollection)
                 {
                     if (kvp.Value.Count > 0)
@@ -53,9 +53,9 @@ namespace RailwayMonitoringApplication.Models
         public StationStatus()
         {
             _alarmsCollection = new Dictionary<EnumAlarmLevel, List<ResetAlarmModel>>();
-            _alarmsCollection.Add(EnumAlarmLevel.LOW, new List<ResetAlarmModel>());
-            _alarmsCollection.Add(EnumAlarmLevel.NORMAL, new List<ResetAlarmModel>());
-            _alarmsCollection.Add(EnumAlarmLevel.HIGH, new List<ResetAlarmModel>());
+            _alarmsCollection.Add(EnumAlarmLevel.Level1, new List<ResetAlarmModel>());
+            _alarmsCollection.Add(EnumAlarmLevel.Level2, new List<ResetAlarmModel>());
+            _alarmsCollection.Add(EnumAlarmLevel.Level3, new List<ResetAlarmModel>());
 
             // This early default makes a new station read as having no connection until data
             // arrives.
@@ -63,12 +63,24 @@ namespace RailwayMonitoringApplication.Models
         }
 
         /// <summary>
-        /// level must be LOW, NORMAL or HIGH. Any other value has no list and throws
+        /// level must be Level1, Level2 or Level3. Any other value has no list and throws
         /// KeyNotFoundException.
         /// </summary>
         public void AddAlarm(EnumAlarmLevel level, ResetAlarmModel restoreStatus)
         {
             _alarmsCollection[level].Add(restoreStatus);
+        }
+
+        /// <summary>
+        /// Takes over the source's open alarms and last received time.
+        /// </summary>
+        public void CopyFrom(StationStatus source)
+        {
+            foreach (var kvp in source._alarmsCollection)
+            {
+                _alarmsCollection[kvp.Key] = new List<ResetAlarmModel>(kvp.Value);
+            }
+            LastReceivedTime = source.LastReceivedTime;
         }
 
         /// <summary>
