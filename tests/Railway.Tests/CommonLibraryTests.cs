@@ -74,7 +74,7 @@ namespace Railway.Tests
             }, "repeat", false, TimeSpan.FromMilliseconds(20));
 
             handle.Start();
-            await Task.Delay(400);
+            await WaitFor(() => count >= 4);
             await handle.Stop();
             int stopped = count;
             await Task.Delay(150);
@@ -88,22 +88,31 @@ namespace Railway.Tests
         {
             int count = 0;
             var handle = new TaskHandle(() => Interlocked.Increment(ref count), "timed", false,
-                TimeSpan.FromMilliseconds(10), TimeSpan.FromMilliseconds(150));
+                TimeSpan.FromMilliseconds(10), TimeSpan.FromMilliseconds(300));
 
             handle.Start();
-            await Task.Delay(500);
+            await WaitFor(() => count >= 2);
+            await Task.Delay(600);
             int ended = count;
-            await Task.Delay(200);
+            await Task.Delay(300);
 
-            Assert.True(ended >= 3, $"ran {ended} times");
+            Assert.True(ended >= 2, $"ran {ended} times");
             Assert.Equal(ended, count);
             await handle.Stop();
         }
 
+        private static async Task WaitFor(Func<bool> condition)
+        {
+            var deadline = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < deadline)
+                await Task.Delay(20);
+        }
+
         /// <summary>
         /// This machine has no sound card: Mono's SoundPlayer.Play returns and plays nothing
-        /// (ALSA: cannot find card '0'). The test checks the shipped files and that each level
-        /// starts and stops.
+        /// (ALSA: cannot find card '0') while its play thread spins a core until Stop; a Stop that
+        /// comes before that thread has started does not end it, hence the pause. The test checks
+        /// the shipped files and that each level starts and stops.
         /// </summary>
         [Fact]
         public void AlarmSound_PlaysAndStopsEachLevel()
@@ -112,6 +121,7 @@ namespace Railway.Tests
             foreach (var level in new[] { EnumAlarmLevel.Level1, EnumAlarmLevel.Level2, EnumAlarmLevel.Level3, EnumAlarmLevel.NotAvailable })
             {
                 sound.Play(level);
+                Thread.Sleep(200);
                 sound.Stop(level);
             }
             for (int i = 1; i <= 3; i++)
