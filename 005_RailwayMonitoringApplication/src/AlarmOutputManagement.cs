@@ -15,12 +15,12 @@ namespace RailwayMonitoringApplication
         private readonly object _lockUsingItems = new object();
         public AlarmOutputManagement()
         {
-            // Only LEVEL3, LEVEL2 and LEVEL1 are tracked; any other level is silently ignored by
+            // Only Level3, Level2 and Level1 are tracked; any other level is silently ignored by
             // Add, Remove and RemoveAll.
             _usingItems = new Dictionary<EnumAlarmLevel, List<string>>();
-            _usingItems.Add(EnumAlarmLevel.LEVEL3, new List<string>());
-            _usingItems.Add(EnumAlarmLevel.LEVEL2, new List<string>());
-            _usingItems.Add(EnumAlarmLevel.LEVEL1, new List<string>());
+            _usingItems.Add(EnumAlarmLevel.Level3, new List<string>());
+            _usingItems.Add(EnumAlarmLevel.Level2, new List<string>());
+            _usingItems.Add(EnumAlarmLevel.Level1, new List<string>());
         }
 
         public void Add(EnumAlarmLevel alarmLevel, string item)

@@ -136,7 +136,10 @@ namespace RailwayMonitoringApplication
         #endregion
 
         #region RESTful paths
-        public const string HOST_ADDRESS = "http://203.0.113.10:8000";
+        /// <summary>
+        /// The web API address, from the HostAddress setting of the App.config.
+        /// </summary>
+        public static string HOST_ADDRESS => System.Configuration.ConfigurationManager.AppSettings["HostAddress"] ?? "http://203.0.113.10:8000";
         public const string PATH_GETUSERS = "/api/User/GetAll";
         public const string PATH_LOGIN = "/api/User/Login/";
         public const string PATH_REGISTER = "/api/User/Register/";

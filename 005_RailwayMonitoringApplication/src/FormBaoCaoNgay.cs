@@ -121,7 +121,7 @@ namespace RailwayMonitoringApplication
 
         private async Task LoadStations(int userId, CancellationToken cancellationToken = default(CancellationToken))
         {
-            var response = await StationApiDataAccess.GetAllOfUserAsync(userId, StationGetType.OnlyTrafficController, "http://api.example", cancellationToken);
+            var response = await StationApiDataAccess.GetAllOfUserAsync(userId, StationGetType.CrossingsOnly, CommonInfo.HOST_ADDRESS, cancellationToken);
             if (response.Data == null)
             {
                 MessageBox.Show(this, response.Message, "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -141,7 +141,7 @@ namespace RailwayMonitoringApplication
             int pageSize = 600;
             while (true)
             {
-                var response = await ValueApiDataAccess.GetReportDataAsync(stationId, pageNumber, pageSize, startTime, endTime, "http://api.example", cancellationToken);
+                var response = await ValueApiDataAccess.GetReportDataAsync(stationId, pageNumber, pageSize, startTime, endTime, CommonInfo.HOST_ADDRESS, cancellationToken);
                 if (response.Data == null)
                 {
                     // Returning here discards every page already fetched; the table is left as it

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Railway.Models;
-using RailwayMonitoringApplication.ViewModels;
+using SYMEDOR.Connection.Obsolete;
+using ValueTable = SCADA.Entities.ValueTable;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1122,7 +1123,7 @@ namespace RailwayMonitoringApplication
             while (!string.IsNullOrEmpty(url)) //nếu url not null
             {
                 //lay du lieu
-                string data = Connection.RequestAndResponse("http://203.0.113.10:8000" + url, "GET", "");
+                string data = Connection.RequestAndResponse(CommonInfo.HOST_ADDRESS + url, "GET", "");
                 DataReportModel valueCurrentPage = JsonConvert.DeserializeObject<DataReportModel>(data);
                 // Any unusable page ends the search with DateTime.MinValue, and the pages already
                 // fetched are dropped.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Railway.Models;
+using SYMEDOR.Connection.Obsolete;
 
 namespace RailwayMonitoringApplication
 {
@@ -517,13 +518,13 @@ namespace RailwayMonitoringApplication
 
             switch (typeOfGetData)
             {
-                case 0: url = string.Format("http://203.0.113.10:8000/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}", station_id, date.ToString("yyyy-MM-dd"), 0); break;
+                case 0: url = string.Format(CommonInfo.HOST_ADDRESS + "/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}", station_id, date.ToString("yyyy-MM-dd"), 0); break;
                 default: break;
             }
 
             string response = Connection.RequestAndResponse(url, "GET", "");
 
-            List<report_value> myHistory2 = Newtonsoft.Json.JsonConvert.DeserializeObject<List<report_value>>(response);
+            List<report_value> myHistory2 = Newtonsoft.Json.JsonConvert.DeserializeObject<DataReportModel>(response)?.data;
             myHistory2 = (myHistory2 == null) ? new List<report_value>() : myHistory2;
 
             for (int i = myHistory2.Count - 1; i >= 0; i--)

@@ -11,7 +11,7 @@ namespace RailwayMonitoringApplication
         {
             // The font is embedded with IDENTITY_H encoding so the Vietnamese diacritics render.
             // CreateFont throws if times.ttf is not in the system Fonts folder.
-            string fontpath = Environment.GetFolderPath(Environment.SpecialFolder.Fonts) + "\\times.ttf";
+            string fontpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "times.ttf");
 
             iTextSharp.text.pdf.BaseFont baseFont = iTextSharp.text.pdf.BaseFont.CreateFont(fontpath, iTextSharp.text.pdf.BaseFont.IDENTITY_H, iTextSharp.text.pdf.BaseFont.EMBEDDED);
 
