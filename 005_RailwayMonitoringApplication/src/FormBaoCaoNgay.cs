@@ -49,7 +49,8 @@ namespace RailwayMonitoringApplication
             _eventReader = new EventReader();
             dataGridView1.DataSource = bindingSource1;
             // The grid is bound before the columns are added, so the grid's columns exist by the
-            // time the header loop in InitializeDataTable runs.
+            // time the header loop in InitializeDataTable runs (Mono's grid makes none for columns
+            // added after it was bound, so InitializeDataTable binds it again first).
             bindingSource1.DataSource = _dataTable;
             InitializeDataTable();
         }
@@ -236,6 +237,8 @@ namespace RailwayMonitoringApplication
                 Caption = "Thời gian cảnh báo, đóng, mở cần chắn",
                 ReadOnly = true
             });
+            dataGridView1.DataSource = null;
+            dataGridView1.DataSource = bindingSource1;
             foreach (DataGridViewColumn column in dataGridView1.Columns)
             {
                 // Each grid column is matched to its table column by DataPropertyName, and its

@@ -5,10 +5,13 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Text;
 using System.Windows.Forms;
 using Common;
 using Common.Extensions;
+using Common.Models;
 using NPOI.SS.UserModel;
 using RailwayMonitoringApplication;
 using RailwayMonitoringApplication.Controls;
@@ -41,7 +44,8 @@ namespace Railway.Tests
             {
                 domain.SetData("body", body);
                 domain.DoCallBack(RunBody);
-                Assert.Null(domain.GetData("failure"));
+                var failure = (string)domain.GetData("failure");
+                Assert.True(failure == null, failure);
             }
             finally
             {
@@ -75,6 +79,41 @@ namespace Railway.Tests
             table.Rows.Add("Km 1098+550", "Tàu lẻ", "01/12/2026", "08:00:00", "");
             table.Rows.Add("Km 1098+550", "Điện áp cảm biến 1 lỗi, 1.2V", "01/12/2026", "08:00:20", "20");
             return table;
+        }
+
+        // M1: the day's report of a crossing of the user, from the pages of the web API.
+        [Fact]
+        public void DailyReportOfACrossing() => WithApiConfig(DailyReport);
+
+        private static void DailyReport()
+        {
+            // The form runs on this thread as on an application's UI thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using var form = new FormBaoCaoNgay(2, ReportType.Daily);
+            T Field<T>(string name) => (T)typeof(FormBaoCaoNgay).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            form.Show();
+            var stations = Field<ComboBox>("cbxStation");
+            Pump(() => Field<EventReader>("_eventReader") != null);
+            Assert.Equal(new[] { "Km 1098+550", "Km 1101+200" }, stations.Items.Cast<StationGetModel>().Select(s => s.name));
+
+            Field<DateTimePicker>("dtpDate").Value = new DateTime(2026, 12, 1, 15, 0, 0);
+            Field<Button>("btnGenerate").PerformClick();
+            var table = Field<DataTable>("_dataTable");
+            Pump(() => table.Rows.Count > 0);
+            Assert.All(table.Rows.Cast<DataRow>(), r => Assert.Equal("Km 1098+550|01/12/2026", $"{r["colStationName"]}|{r["colHappenedDate"]}"));
+            Assert.Equal(new[] { "Tàu lẻ|08:00:00|", "Cần chắn 1 đóng|08:00:20|20", "Cần chắn 2 đóng|08:00:25|25", "Tàu lẻ đến đường ngang|08:01:30|",
+                                 "Tàu lẻ đã qua đường ngang|08:02:10|", "Chuông, đèn tắt|08:02:15|", "Cần chắn 1 mở|08:02:30|20", "Cần chắn 2 mở|08:02:35|25" },
+                         table.Rows.Cast<DataRow>().Select(r => $"{r["colContent"]}|{r["colHappenedTime"]}|{r["colTimeToCome"]}"));
+            var grid = Field<DataGridView>("dataGridView1");
+            Pump(() => grid.Rows.Count > 0);
+            Assert.Equal(8, grid.Rows.Count);
+            Assert.Equal(new[] { "Lý trình", "Nội dung", "Ngày", "Giờ", "Thời gian cảnh báo, đóng, mở cần chắn" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (var end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
         }
 
         // M2: each format holds the header lines, the captions and the rows.
