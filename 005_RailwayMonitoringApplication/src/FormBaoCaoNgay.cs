@@ -49,7 +49,8 @@ namespace RailwayMonitoringApplication
             _eventReader = new EventReader();
             dataGridView1.DataSource = bindingSource1;
             // The grid is bound before the columns are added, so the grid's columns exist by the
-            // time the header loop in InitializeDataTable runs.
+            // time the header loop in InitializeDataTable runs (Mono's grid makes none for columns
+            // added after it was bound, so InitializeDataTable binds it again first).
             bindingSource1.DataSource = _dataTable;
             InitializeDataTable();
         }
@@ -121,7 +122,7 @@ namespace RailwayMonitoringApplication
 
         private async Task LoadStations(int userId, CancellationToken cancellationToken = default(CancellationToken))
         {
-            var response = await StationApiDataAccess.GetAllOfUserAsync(userId, StationGetType.OnlyTrafficController, "http://api.example", cancellationToken);
+            var response = await StationApiDataAccess.GetAllOfUserAsync(userId, StationGetType.CrossingsOnly, CommonInfo.HOST_ADDRESS, cancellationToken);
             if (response.Data == null)
             {
                 MessageBox.Show(this, response.Message, "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -141,7 +142,7 @@ namespace RailwayMonitoringApplication
             int pageSize = 600;
             while (true)
             {
-                var response = await ValueApiDataAccess.GetReportDataAsync(stationId, pageNumber, pageSize, startTime, endTime, "http://api.example", cancellationToken);
+                var response = await ValueApiDataAccess.GetReportDataAsync(stationId, pageNumber, pageSize, startTime, endTime, CommonInfo.HOST_ADDRESS, cancellationToken);
                 if (response.Data == null)
                 {
                     // Returning here discards every page already fetched; the table is left as it
@@ -236,6 +237,8 @@ namespace RailwayMonitoringApplication
                 Caption = "Thời gian cảnh báo, đóng, mở cần chắn",
                 ReadOnly = true
             });
+            dataGridView1.DataSource = null;
+            dataGridView1.DataSource = bindingSource1;
             foreach (DataGridViewColumn column in dataGridView1.Columns)
             {
                 // Each grid column is matched to its table column by DataPropertyName, and its
