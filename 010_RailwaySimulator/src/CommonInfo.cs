@@ -43,9 +43,10 @@ namespace RailwaySimulator
         public const double MIN_SOURCE_VOLTAGE_THRESHOLD = 22;
 
         /// <summary>
-        /// There is no trailing slash, because each path below starts with "/".
+        /// There is no trailing slash, because each path below starts with "/". Read from the
+        /// HostAddress setting (App.config), whose default in code is http://203.0.113.10:8000.
         /// </summary>
-        public const string HOST_ADDRESS = "http://203.0.113.10:8000";
+        public static string HOST_ADDRESS { get { return Properties.Settings.Default.HostAddress; } }
         public const string PATH_GETCOMPANIES = "/api/Companies/GetAll";
         /// <summary>
         /// The {0} and {1} placeholders are filled with string.Format before the path is appended

@@ -66,16 +66,16 @@ namespace RailwaySimulator
 
             switch (highestAlarmLevel)
             {
-                case EnumAlarmLevel.NORMAL:
+                case EnumAlarmLevel.NotAvailable:
                     lbKm.ForeColor = Color.Blue;
                     break;
-                case EnumAlarmLevel.VERYHIGH:
+                case EnumAlarmLevel.Level1:
                     lbKm.ForeColor = Color.Red;
                     break;
-                case EnumAlarmLevel.HIGH:
+                case EnumAlarmLevel.Level2:
                     lbKm.ForeColor = Color.Orange;
                     break;
-                case EnumAlarmLevel.LOW:
+                case EnumAlarmLevel.Level3:
                     lbKm.ForeColor = Color.Gold;
                     break;
                 // Any other level keeps the previous colour.

@@ -58,19 +58,19 @@ namespace RailwaySimulator
 			// Levels without a case leave the previous colour in place.
 			switch (highestAlarmLevel)
 			{
-				case EnumAlarmLevel.BLUE:
+				case EnumAlarmLevel.NotAvailable:
 					lbKm.ForeColor = Color.Blue;
 					break;
 
-				case EnumAlarmLevel.RED:
+				case EnumAlarmLevel.Level1:
 					lbKm.ForeColor = Color.Red;
 					break;
 
-				case EnumAlarmLevel.ORANGE:
+				case EnumAlarmLevel.Level2:
 					lbKm.ForeColor = Color.Orange;
 					break;
 
-				case EnumAlarmLevel.YELLOW:
+				case EnumAlarmLevel.Level3:
 					lbKm.ForeColor = Color.Gold;
 					break;
 			}

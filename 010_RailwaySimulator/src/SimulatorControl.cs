@@ -115,8 +115,9 @@ namespace RailwaySimulator
 
                     if (!string.IsNullOrWhiteSpace(newValue))
                     {
+                        // The images folder is shipped beside cfg/, relative to the working directory.
                         pictureBox.Image = System.Drawing.Image.FromFile(
-                        Path.Combine(@"G:\Programming\WebApp\WebApp\Images\", newValue));
+                        Path.Combine(@"images", newValue));
                     }
                     else
                     {
@@ -178,11 +179,11 @@ namespace RailwaySimulator
 
             if (newAlarm == null) return;
 
-            // Any entry for this system status is removed first; a Normal alarm therefore only
+            // Any entry for this system status is removed first; a NotAvailable alarm therefore only
             // clears it, and any other level replaces it.
             _stationStatus.RemoveAlarm(newAlarm.SystemStatus);
 
-            if (newAlarm.AlarmLevel != EnumAlarmLevel.Normal)
+            if (newAlarm.AlarmLevel != EnumAlarmLevel.NotAvailable)
             {
                 _stationStatus.AddAlarm(newAlarm.AlarmLevel, newAlarm.RestoreStatus);
             }

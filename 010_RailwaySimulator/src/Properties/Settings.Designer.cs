@@ -49,5 +49,14 @@ namespace RailwaySimulator.Properties {
                 this["ToMeter"] = value;
             }
         }
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://203.0.113.10:8000")]
+        public string HostAddress {
+            get {
+                return ((string)(this["HostAddress"]));
+            }
+        }
     }
 }

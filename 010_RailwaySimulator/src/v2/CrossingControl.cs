@@ -99,22 +99,22 @@ namespace RailwaySimulator.v2
         {
             switch (highestAlarmLevel)
             {
-                case EnumAlarmLevel.CommandIssued:
+                case EnumAlarmLevel.NotAvailable:
                     await this.lbKm.StopBlinking();
                     this.lbKm.ForeColor = Color.Blue;
                     break;
-                case EnumAlarmLevel.CommandFinished:
+                case EnumAlarmLevel.Level1:
                     await this.lbKm.StopBlinking();
                     // The running blink is stopped before a new one starts, so two blinks never
                     // fight over the label's colour. The label alternates between its back colour
                     // and red, every 2 seconds, for 2 minutes.
                     this.lbKm.StartBlinking(this.lbKm.BackColor, Color.Red, _BLINKING_INTERVAL, _BLINKING_DURATION);
                     break;
-                case EnumAlarmLevel.HighSpeedBreak:
+                case EnumAlarmLevel.Level2:
                     await this.lbKm.StopBlinking();
                     this.lbKm.StartBlinking(this.lbKm.BackColor, Color.Orange, _BLINKING_INTERVAL, _BLINKING_DURATION);
                     break;
-                case EnumAlarmLevel.HighBright:
+                case EnumAlarmLevel.Level3:
                     await this.lbKm.StopBlinking();
                     this.lbKm.StartBlinking(this.lbKm.BackColor, Color.Gold, _BLINKING_INTERVAL, _BLINKING_DURATION);
                     break;

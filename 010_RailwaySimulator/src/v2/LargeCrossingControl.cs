@@ -82,16 +82,16 @@ namespace RailwaySimulator.v2
             {
                 // Falls through for any other level, leaving the header colour unchanged, so it
                 // keeps whatever colour an earlier call set.
-                case EnumAlarmLevel.No_Connection:
+                case EnumAlarmLevel.NotAvailable:
                     lbKm.ForeColor = Color.Blue;
                     break;
-                case EnumAlarmLevel.Shortcut:
+                case EnumAlarmLevel.Level1:
                     lbKm.ForeColor = Color.Red;
                     break;
-                case EnumAlarmLevel.Alarm_1:
+                case EnumAlarmLevel.Level2:
                     lbKm.ForeColor = Color.Orange;
                     break;
-                case EnumAlarmLevel.Alarm_2:
+                case EnumAlarmLevel.Level3:
                     lbKm.ForeColor = Color.Gold;
                     break;
             }
