@@ -54,6 +54,8 @@ namespace RailwaySimulator
             _eventReader.CopyFrom(source._eventReader);
             _stationStatus.CopyFrom(source._stationStatus);
             await Update(source._rawData, source._happenedTime, source._receivedTime);
+            // The replay finds the copied alarms already open and so redraws no label: draw it.
+            await UpdateStatusLabel(_stationStatus.HighestAlarmLevel);
             // Runs after the replay so that, with no connection, the "off" states overwrite
             // whatever the replay applied.
             CheckConnection();
