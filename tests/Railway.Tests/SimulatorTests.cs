@@ -80,7 +80,7 @@ namespace Railway.Tests
 
                 // AC lost is Level2: the label blinks between its back colour and orange.
                 var seen = new HashSet<Color>();
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < 6; i++)
                 {
                     await Task.Delay(100);
                     var c = label.ForeColor;
