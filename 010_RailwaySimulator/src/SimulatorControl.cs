@@ -54,6 +54,8 @@ namespace RailwaySimulator
             _eventReader.CopyFrom(source._eventReader);
             _stationStatus.CopyFrom(source._stationStatus);
             await Update(source._rawData, source._happenedTime, source._receivedTime);
+            // The replay finds the copied alarms already open and so redraws no label: draw it.
+            await UpdateStatusLabel(_stationStatus.HighestAlarmLevel);
             // Runs after the replay so that, with no connection, the "off" states overwrite
             // whatever the replay applied.
             CheckConnection();
@@ -115,8 +117,9 @@ namespace RailwaySimulator
 
                     if (!string.IsNullOrWhiteSpace(newValue))
                     {
+                        // The images folder is shipped beside cfg/, relative to the working directory.
                         pictureBox.Image = System.Drawing.Image.FromFile(
-                        Path.Combine(@"G:\Programming\WebApp\WebApp\Images\", newValue));
+                        Path.Combine(@"images", newValue));
                     }
                     else
                     {
@@ -178,11 +181,11 @@ namespace RailwaySimulator
 
             if (newAlarm == null) return;
 
-            // Any entry for this system status is removed first; a Normal alarm therefore only
+            // Any entry for this system status is removed first; a NotAvailable alarm therefore only
             // clears it, and any other level replaces it.
             _stationStatus.RemoveAlarm(newAlarm.SystemStatus);
 
-            if (newAlarm.AlarmLevel != EnumAlarmLevel.Normal)
+            if (newAlarm.AlarmLevel != EnumAlarmLevel.NotAvailable)
             {
                 _stationStatus.AddAlarm(newAlarm.AlarmLevel, newAlarm.RestoreStatus);
             }
