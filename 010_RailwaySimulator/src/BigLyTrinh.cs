@@ -270,8 +270,8 @@ namespace RailwaySimulator
         }
 
         public void UpdateACSourceStatus(int AC_status) {
-            // Same rule as DC: only -1 shows green.
-            if (AC_status != -1) lblNguonAC.ForeColor = System.Drawing.Color.Red; else lblNguonAC.ForeColor = System.Drawing.Color.Green;
+            // AC_status is the AC-present flag: -1 (no AC) shows red, as in LyTrinh.
+            if (AC_status == -1) lblNguonAC.ForeColor = System.Drawing.Color.Red; else lblNguonAC.ForeColor = System.Drawing.Color.Green;
         }
     }
 }
