@@ -28,6 +28,7 @@ namespace Railway.Tests
     /// test.sh starts and names in RAILWAY_API_URL; the application reads it from its HostAddress
     /// setting, set here as its App.config would set it.
     /// </summary>
+    [Collection("WinForms")]
     public class MonitoringTests
     {
         /// <summary>
@@ -211,7 +212,7 @@ namespace Railway.Tests
 
         // M6: Report.ExportToPDF writes the grid under the headers.
         [Fact]
-        public void ExportGridToPdf()
+        public void ExportGridToPdf() => WindowThread.Run(() =>
         {
             var grid = new DataGridView();
             foreach (var caption in new[] { "Lý trình", "Nội dung" })
@@ -225,15 +226,15 @@ namespace Railway.Tests
             Assert.Contains("Số liệu theo dõi hoạt động dường ngang CBTĐ Km 1098+550", text);
             Assert.Contains("Nội dung", text);
             Assert.Contains("Cần chắn 1 trở ngại", text);
-        }
+        });
 
         // M7: the control's text is its value in its format.
         [Fact]
-        public void NumericUpDownShowsItsFormat()
+        public void NumericUpDownShowsItsFormat() => WindowThread.Run(() =>
         {
             var upDown = new CustomNumericUpDown { Maximum = 1000, CustomFormat = "0.0 V" };
             upDown.Value = 23.5m;
             Assert.Equal("23.5 V", upDown.Text);
-        }
+        });
     }
 }

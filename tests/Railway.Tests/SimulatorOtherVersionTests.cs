@@ -12,6 +12,7 @@ namespace Railway.Tests
     /// The simulator's classes of other versions (root LyTrinh, BigLyTrinh, CrossingControl,
     /// FormChiTietLyTrinh, CommonMethods), kept in the build but not joined to the program.
     /// </summary>
+    [Collection("WinForms")]
     public class SimulatorOtherVersionTests
     {
         // Status 1 (odd train arriving); bell 1 faulty; barrier 1 closed, barrier 2 neither, AC
@@ -72,46 +73,52 @@ namespace Railway.Tests
         [Fact]
         public void LyTrinh_and_BigLyTrinh_show_status_barriers_load_sensors_and_supply()
         {
-            using (var small = new LyTrinh())
+            WindowThread.Run(() =>
             {
-                CheckPanel(small, raw => Show(raw, small.UpdateRailStatus, small.UpdateCCTDStatus, small.UpdateLoadStatus,
-                    small.UpdateSensorStatus, small.UpdateDCSourceStatus, small.UpdateACSourceStatus), small.UpdateLyTrinhStatus);
-            }
-            using (var big = new BigLyTrinh(3))
-            {
-                CheckPanel(big, raw => Show(raw, big.UpdateRailStatus, big.UpdateCCTDStatus, big.UpdateLoadStatus,
-                    big.UpdateSensorStatus, big.UpdateDCSourceStatus, big.UpdateACSourceStatus), big.UpdateLyTrinhStatus);
-            }
+                using (var small = new LyTrinh())
+                {
+                    CheckPanel(small, raw => Show(raw, small.UpdateRailStatus, small.UpdateCCTDStatus, small.UpdateLoadStatus,
+                        small.UpdateSensorStatus, small.UpdateDCSourceStatus, small.UpdateACSourceStatus), small.UpdateLyTrinhStatus);
+                }
+                using (var big = new BigLyTrinh(3))
+                {
+                    CheckPanel(big, raw => Show(raw, big.UpdateRailStatus, big.UpdateCCTDStatus, big.UpdateLoadStatus,
+                        big.UpdateSensorStatus, big.UpdateDCSourceStatus, big.UpdateACSourceStatus), big.UpdateLyTrinhStatus);
+                }
+            });
         }
 
         [Fact]
-        public async Task CrossingControl_colours_its_label_by_alarm_level_and_the_detail_window_mirrors_it()
+        public void CrossingControl_colours_its_label_by_alarm_level_and_the_detail_window_mirrors_it()
         {
-            using (var tile = new CrossingControl { StationId = 3, StationName = "Km 1098+550" })
+            WindowThread.Run(async () =>
             {
-                // 12: barrier 1 fault (Level1); barrier 1 shows neither flag, barrier 2 closed.
-                await tile.Update("51,12,________,___3___7,0,0,0,______,200,200,200,200,200,200,0,240", DateTime.Now, DateTime.Now);
-                Assert.Equal(Color.Red, Find<Label>(tile, "lbKm").ForeColor);
-                Assert.Equal("fault", Find<PictureBox>(tile, "pbCanChan1").Tag);
-                Assert.Equal(Color.Green, Find<Label>(tile, "lblNguonAC").ForeColor);
-
-                using (var detail = new FormChiTietLyTrinh(tile))
+                using (var tile = new CrossingControl { StationId = 3, StationName = "Km 1098+550" })
                 {
-                    detail.Show();
-                    var large = detail.Controls.OfType<LargeCrossingControl>().Single();
-                    Assert.Equal("Km 1098+550", detail.Text);
-                    Assert.Equal("Km 1098+550", Find<Label>(large, "lbKm").Text);
-                    Assert.Equal(Color.Red, Find<Label>(large, "lbKm").ForeColor);
-                    Assert.Equal("fault", Find<PictureBox>(large, "pbCanChan1").Tag);
+                    // 12: barrier 1 fault (Level1); barrier 1 shows neither flag, barrier 2 closed.
+                    await tile.Update("51,12,________,___3___7,0,0,0,______,200,200,200,200,200,200,0,240", DateTime.Now, DateTime.Now);
+                    Assert.Equal(Color.Red, Find<Label>(tile, "lbKm").ForeColor);
+                    Assert.Equal("fault", Find<PictureBox>(tile, "pbCanChan1").Tag);
+                    Assert.Equal(Color.Green, Find<Label>(tile, "lblNguonAC").ForeColor);
 
-                    // 11: barrier 1 closed ends the fault; tile and detail window both follow.
-                    await tile.Update("52,11,________,___3_5_7,0,0,0,______,200,200,200,200,200,200,0,240", DateTime.Now, DateTime.Now);
-                    Assert.Equal(Color.Blue, Find<Label>(tile, "lbKm").ForeColor);
-                    Assert.Equal(Color.Blue, Find<Label>(large, "lbKm").ForeColor);
-                    Assert.Equal("closed", Find<PictureBox>(large, "pbCanChan1").Tag);
-                    detail.Close();
+                    using (var detail = new FormChiTietLyTrinh(tile))
+                    {
+                        detail.Show();
+                        var large = detail.Controls.OfType<LargeCrossingControl>().Single();
+                        Assert.Equal("Km 1098+550", detail.Text);
+                        Assert.Equal("Km 1098+550", Find<Label>(large, "lbKm").Text);
+                        Assert.Equal(Color.Red, Find<Label>(large, "lbKm").ForeColor);
+                        Assert.Equal("fault", Find<PictureBox>(large, "pbCanChan1").Tag);
+
+                        // 11: barrier 1 closed ends the fault; tile and detail window both follow.
+                        await tile.Update("52,11,________,___3_5_7,0,0,0,______,200,200,200,200,200,200,0,240", DateTime.Now, DateTime.Now);
+                        Assert.Equal(Color.Blue, Find<Label>(tile, "lbKm").ForeColor);
+                        Assert.Equal(Color.Blue, Find<Label>(large, "lbKm").ForeColor);
+                        Assert.Equal("closed", Find<PictureBox>(large, "pbCanChan1").Tag);
+                        detail.Close();
+                    }
                 }
-            }
+            });
         }
 
         [Fact]

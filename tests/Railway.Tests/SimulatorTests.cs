@@ -39,7 +39,7 @@ namespace Railway.Tests
         [Fact]
         public void Form1LaysOutTheCrossingsInOrderAndOnlyThoseInTheChosenRange()
         {
-            OnUiThread(async () =>
+            WindowThread.Run(async () =>
             {
                 using (var form = new Form1())
                 {
@@ -67,7 +67,7 @@ namespace Railway.Tests
         [Fact]
         public void UpdateAppliesTheRulesAndBlinksOrColoursTheLabelByAlarmLevel()
         {
-            OnUiThread(async () =>
+            WindowThread.Run(async () =>
             {
                 var tile = new CrossingControl();
                 var label = Find(tile, "lbKm");
@@ -102,7 +102,7 @@ namespace Railway.Tests
         [Fact]
         public void CheckConnectionTurnsASilentTileOffAndAStaleReportChangesNothing()
         {
-            OnUiThread(async () =>
+            WindowThread.Run(async () =>
             {
                 var silent = new CrossingControl();
                 await silent.Update(TrainArriving, DateTime.Now, DateTime.Now.AddMinutes(-20));
@@ -128,7 +128,7 @@ namespace Railway.Tests
         [Fact]
         public void TheDetailWindowMirrorsItsTileAndFollowsItsNextUpdate()
         {
-            OnUiThread(async () =>
+            WindowThread.Run(async () =>
             {
                 var tile = new CrossingControl { StationId = 12, StationName = "Km 1098+550" };
                 await tile.Update(Barrier1Fault, DateTime.Now, DateTime.Now);
@@ -152,7 +152,7 @@ namespace Railway.Tests
         [Fact]
         public void FormSelectKmRangeGivesAndTakesMetres()
         {
-            OnUiThread(() =>
+            WindowThread.Run(() =>
             {
                 using (var form = new FormSelectKmRange())
                 {
@@ -188,42 +188,6 @@ namespace Railway.Tests
                 if (sw.Elapsed > TimeSpan.FromSeconds(20)) throw new TimeoutException("condition not met");
                 await Task.Delay(50);
             }
-        }
-
-        /// <summary>
-        /// One window thread for the process: under Mono a second thread's message loop gets no
-        /// messages.
-        /// </summary>
-        private static readonly Lazy<SynchronizationContext> _ui = new Lazy<SynchronizationContext>(() =>
-        {
-            SynchronizationContext context = null;
-            var ready = new ManualResetEventSlim();
-            var thread = new Thread(() =>
-            {
-                context = new WindowsFormsSynchronizationContext();
-                SynchronizationContext.SetSynchronizationContext(context);
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.Wait();
-            return context;
-        });
-
-        /// <summary>
-        /// Runs body on the window thread, as the program runs its window's code.
-        /// </summary>
-        private static void OnUiThread(Func<Task> body)
-        {
-            var done = new TaskCompletionSource<bool>();
-            _ui.Value.Post(async _ =>
-            {
-                try { await body(); done.SetResult(true); }
-                catch (Exception e) { done.SetException(e); }
-            }, null);
-            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(90)), "the window thread did not finish");
         }
 
         /// <summary>
