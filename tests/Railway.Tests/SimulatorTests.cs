@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using RailwaySimulator.v2;
@@ -167,7 +166,6 @@ namespace Railway.Tests
                     Assert.True(form.IsRangeSelection);
                     Assert.True(Find(form, "nudKm2").Enabled);
                 }
-                return Task.CompletedTask;
             });
         }
 
