@@ -138,7 +138,7 @@ namespace BooleanFormula
                         // gives "| a & b c".
                         if (item2 < item1)
                         {
-                            while (stk.Count > 0 && !stk.Peek().Equals(")"))
+                            while (stk.Count > 0 && !stk.Peek().Equals(")") && OperatorValue(stk.Peek().ToString()[0]) > item2)
                             {
                                 retVal = stk.Pop() + " " + retVal;
                             }

@@ -120,7 +120,7 @@ namespace ComparisonFormula
             for (int i = input.Length - 1; i >= 0; i--)
             {
                 // Precedence comes from OperatorValue. A lower value flushes the waiting operators
-                // up to the nearest ')' marker. An equal or higher value is simply stacked.
+                // of higher value, up to the nearest ')' marker. An equal or higher value is simply stacked.
                 if (input[i] == '/' || input[i] == '=' || input[i] == '>' || input[i] == '<' || input[i] == '^')
                 {
                     if (operatorStack.Count > 0)
@@ -130,7 +130,7 @@ namespace ComparisonFormula
 
                         if (current < old)
                         {
-                            while (operatorStack.Count > 0 && !operatorStack.Peek().Equals(")"))
+                            while (operatorStack.Count > 0 && !operatorStack.Peek().Equals(")") && OperatorValue(operatorStack.Peek().ToString()[0]) > current)
                                 prefix = operatorStack.Pop().ToString() + " " + prefix;
                             operatorStack.Push(input[i].ToString());
                         }
@@ -147,10 +147,10 @@ namespace ComparisonFormula
                     // missing ')'.
                     try
                     {
-                        // The ')' marker is left on the stack here and is discarded by the final
-                        // drain loop.
+                        // The group's operators go out, then its ')' marker is popped.
                         while (!operatorStack.Peek().ToString().Equals(")"))
                             prefix = operatorStack.Pop().ToString() + " " + prefix;
+                        operatorStack.Pop();
                     }
                     catch (Exception)
                     {

@@ -14,6 +14,16 @@ namespace Railway.Tests
             Assert.Equal(new ArrayList { "a", "b", "c" }, f.getVarableNames());
             Assert.True(f.evaluate(new Hashtable { { "a", true }, { "b", false }, { "c", false } }));
             Assert.False(f.evaluate(new Hashtable { { "a", true }, { "b", false }, { "c", true } }));
+            // "&" binds tighter than "|": every assignment of a mixed formula.
+            var mixed = new BooleanFormula.Formula("a & !b | c");
+            var nested = new BooleanFormula.Formula("a & !b & c | !(d | a)");
+            for (int i = 0; i < 16; i++)
+            {
+                bool a = (i & 1) != 0, b = (i & 2) != 0, c = (i & 4) != 0, d = (i & 8) != 0;
+                var values = new Hashtable { { "a", a }, { "b", b }, { "c", c }, { "d", d } };
+                Assert.Equal(a && !b || c, mixed.evaluate(values));
+                Assert.Equal(a && !b && c || !(d || a), nested.evaluate(values));
+            }
             Assert.ThrowsAny<Exception>(() => new BooleanFormula.Formula("a & (b"));
             Assert.ThrowsAny<Exception>(() => new BooleanFormula.Formula("a &"));
         }
@@ -27,6 +37,10 @@ namespace Railway.Tests
             vars["volt"] = 90;
             Assert.Equal(0.0, f.evaluate(vars));
             Assert.Equal(1.0, new ComparisonFormula.Formula("(a / b) = 2").evaluate(new Hashtable { { "a", 8 }, { "b", 4 } }));
+            // "^" before "/" before the comparisons, also after a parenthesised group.
+            Assert.Equal(1.0, new ComparisonFormula.Formula("a / b ^ 2 > c").evaluate(new Hashtable { { "a", 8 }, { "b", 2 }, { "c", 1 } }));
+            Assert.Equal(1.0, new ComparisonFormula.Formula("x > (a ^ 2) / b").evaluate(new Hashtable { { "x", 5 }, { "a", 2 }, { "b", 2 } }));
+            Assert.Equal(1.0, new ComparisonFormula.Formula("a = (b / c) ^ 2").evaluate(new Hashtable { { "a", 4 }, { "b", 4 }, { "c", 2 } }));
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("a >"));
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("a + b"));
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("x > 1").evaluate(new Hashtable()));
