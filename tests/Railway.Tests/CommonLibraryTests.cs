@@ -25,8 +25,9 @@ namespace Railway.Tests
         {
             var reader = new DataReader();
 
-            // Odd train arriving: light 1 and 4, barriers closed, AC present, sensor 1 active.
-            var s = reader.ReadStates(Report(1, 1, "1__1____", "___1_1_1", "1_____", 245));
+            // Odd train arriving: red lights 1 and 4 (field 2: bells 0-1, red lights 2-5, yellow
+            // lights 6-7), barriers closed, AC present, sensor 1 active.
+            var s = reader.ReadStates(Report(1, 1, "__1__1__", "___1_1_1", "1_____", 245));
             Assert.Equal(24.5m, reader.ReadValues(Report(1, 1))["dc"]);
             Assert.Equal(new[] { "on", "off", "on", "on", "on" },
                 new[] { s["lblD1"], s["lblD2"], s["lblD4"], s["pnlCB1"], s["lblNguonAC"] });
@@ -35,11 +36,11 @@ namespace Railway.Tests
                 new[] { s["pbCanChan1"], s["pbCanChan2"], s["pbLight3"], s["pbLight2"], s["pnlRail1"], s["pnlRail3"] });
             Assert.Equal("off", s["lblIndicator"]);
 
-            // Barrier 1 open, barrier 2 neither, AC lost, DC 20.0 V; code 10 matches no rail
-            // formula, so the rail keeps its state; the post-update lastAC still shows the last report.
-            s = reader.ReadStates(Report(2, 10, barriers: "______1_", dcTenths: 200));
-            Assert.Equal(new[] { "open", "fault", "on", "off", "noac", "on" },
-                new[] { s["pbCanChan1"], s["pbCanChan2"], s["pnlRail1"], s["lblNguonDC"], s["lblIndicator"], s["lastAC"] });
+            // Bell 1 only, barrier 1 open, barrier 2 neither, AC lost, DC 20.0 V; code 10 matches no
+            // rail formula, so the rail keeps its state; the post-update lastAC still shows the last report.
+            s = reader.ReadStates(Report(2, 10, "1_______", "______1_", dcTenths: 200));
+            Assert.Equal(new[] { "on", "off", "off", "open", "fault", "on", "off", "noac", "on" },
+                new[] { s["lblCH1"], s["lblD1"], s["pbLight3"], s["pbCanChan1"], s["pbCanChan2"], s["pnlRail1"], s["lblNguonDC"], s["lblIndicator"], s["lastAC"] });
 
             // Train passed, AC back: the rail clears and the indicator shows the AC's return.
             s = reader.ReadStates(Report(3, 3, barriers: "____1_11"));
