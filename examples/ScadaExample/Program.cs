@@ -48,7 +48,13 @@ namespace ScadaExample
                     Console.WriteLine("url: " + v.videoUrl);
                     break;
                 case "square":
-                    File.WriteAllBytes(args[2], new ImageUtil().MakeSquare(File.ReadAllBytes(args[1])));
+                    var square = new ImageUtil().MakeSquare(File.ReadAllBytes(args[1]));
+                    if (square.Length == 0)
+                    {
+                        Console.WriteLine(args[1] + " is not an image");
+                        return 1;
+                    }
+                    File.WriteAllBytes(args[2], square);
                     Console.WriteLine(args[2] + ": " + Image.FromFile(args[2]).Size);
                     break;
                 case "thumb":
