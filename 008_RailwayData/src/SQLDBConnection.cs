@@ -7,10 +7,10 @@ namespace Railway.Data
     {
         public SqlConnection _connection;
         /// <summary>
-        /// With Pooling=false, each ConnectToDB opens a new physical connection. Connect Timeout=10
-        /// makes Open give up after 10 seconds, which ConnectToDB reports as false.
+        /// The RAILWAYDB connection string of the program's config file. With none, ConnectToDB
+        /// reports false.
         /// </summary>
-        private readonly string _connectionString = "Data Source=localhost;Initial Catalog=RAILWAYDB;User ID=sa;Password=YOUR_PASSWORD; Max Pool Size = 1000; Pooling=false; Connect Timeout=10;";
+        private readonly string _connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RAILWAYDB"]?.ConnectionString;
         /// <summary>
         /// Kept separate from the base class's flag, which is private there.
         /// </summary>

@@ -1,7 +1,7 @@
 // A stand-in for SQL Server, for the repositories of 008_RailwayData on machines that have none.
-// It listens on 127.0.0.1:1433 (where "Data Source=localhost" in SQLDBConnection leads) and speaks
+// It listens on 127.0.0.1:1433 (where "Data Source=localhost" in the RAILWAYDB connection string leads) and speaks
 // the part of TDS 7.4 that System.Data.SqlClient uses: pre-login without encryption, login7 for
-// user sa with SQLDBConnection's password, SQL batches, and RPC sp_executesql with int, nvarchar
+// user sa with that connection string's password, SQL batches, and RPC sp_executesql with int, nvarchar
 // and datetime parameters. It runs the statements on SQLite (Microsoft.Data.Sqlite) holding the
 // tables companies, stations and values, and rewrites only the T-SQL those statements use: the
 // [dbo]. prefix, a leading TOP n, Scope_Identity() and 'yyyy/MM/dd HH:mm:ss' literals. Dates are

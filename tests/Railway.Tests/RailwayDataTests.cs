@@ -51,9 +51,9 @@ namespace Railway.Tests
             Assert.Equal(new[] { v1, v2 }, ofS1.Select(v => v.value_id).OrderBy(id => id));
             Assert.All(ofS1, v => Assert.Equal(tag + "A", v.station_code));
             Assert.Equal(new[] { v2 }, repository.GetAll(stationIds: new[] { s1 }, lastValueId: v1).Select(v => v.value_id));
-            // Only the dates count: 2020-01-02 00:00 to 2020-01-04 00:00.
-            var inRange = repository.GetAll(stationIds: new[] { s1, s2 }, startTime: new DateTime(2020, 1, 2, 15, 0, 0), endTime: new DateTime(2020, 1, 4, 8, 0, 0));
-            Assert.Equal(new[] { v2, v3 }, inRange.Select(v => v.value_id).OrderBy(id => id));
+            // The start counts from its day's 00:00, the end at its own time: 2020-01-02 00:00 to 2020-01-03 10:30.
+            var inRange = repository.GetAll(stationIds: new[] { s1, s2 }, startTime: new DateTime(2020, 1, 2, 15, 0, 0), endTime: new DateTime(2020, 1, 3, 10, 30, 0));
+            Assert.Equal(new[] { v2 }, inRange.Select(v => v.value_id));
             Assert.Single(repository.GetAll(recordsNum: 1, stationIds: new[] { s1, s2 }));
             Assert.Empty(repository.GetAll(stationIds: new int[0]));
 

@@ -205,7 +205,7 @@ namespace Railway.Data.Repository
 
                 //get create time stamp
                 if (!DBNull.Value.Equals(dataReader["created"]))
-                    obj.created = Convert.ToDateTime(dataReader["created"].ToString().Trim());
+                    obj.created = Convert.ToDateTime(dataReader["created"]);
                 else
                     obj.created = DateTime.Now;
 
@@ -217,7 +217,7 @@ namespace Railway.Data.Repository
 
                 //get modify time stamp
                 if (!DBNull.Value.Equals(dataReader["modified"]))
-                    obj.modified = Convert.ToDateTime(dataReader["modified"].ToString().Trim());
+                    obj.modified = Convert.ToDateTime(dataReader["modified"]);
                 else
                     obj.modified = DateTime.Now;
 

@@ -40,9 +40,8 @@ namespace Railway.Data.Repository
                         command.Parameters["@station_id"].Value = obj.station_id;
 
                         command.Parameters.Add("@raw_data", System.Data.SqlDbType.NVarChar);
-                        // A null raw_data or note leaves its parameter without a value, so the
-                        // insert fails and -1 is returned.
-                        command.Parameters["@raw_data"].Value = obj.raw_data;
+                        // A null raw_data or note is sent as NULL.
+                        command.Parameters["@raw_data"].Value = (object)obj.raw_data ?? DBNull.Value;
 
                         command.Parameters.Add("@happened", System.Data.SqlDbType.DateTime);
                         command.Parameters["@happened"].Value = obj.happened;
@@ -54,7 +53,7 @@ namespace Railway.Data.Repository
                         command.Parameters["@status"].Value = obj.status;
 
                         command.Parameters.Add("@note", System.Data.SqlDbType.NVarChar);
-                        command.Parameters["@note"].Value = obj.note;
+                        command.Parameters["@note"].Value = (object)obj.note ?? DBNull.Value;
 
                         command.Parameters.Add("@created", System.Data.SqlDbType.DateTime);
                         command.Parameters["@created"].Value = obj.created;
@@ -152,15 +151,15 @@ namespace Railway.Data.Repository
                         {
                             // Only the date part is used, so a start of 14:30 on a day filters
                             // from 00:00:00 of that day.
-                            startTimeStr = " AND [dbo].[values].created >= '" + startTime.Value.Date.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+                            startTimeStr = " AND [dbo].[values].created >= '" + startTime.Value.Date.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
                         }
 
                         string endTimeStr = "";
                         if (endTime.HasValue)
                         {
-                            // Only the date part is used here as well, so an end of 14:30 on a day
-                            // keeps readings created up to 00:00:00 of that same day.
-                            endTimeStr = " AND [dbo].[values].created <= '" + endTime.Value.Date.ToString("yyyy/MM/dd HH:mm:ss") + "'";
+                            // The end keeps its time, so an end of 14:30 on a day keeps readings
+                            // created up to 14:30:00 of that day.
+                            endTimeStr = " AND [dbo].[values].created <= '" + endTime.Value.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
                         }
 
                         string joinConditions = " AND [dbo].[values].station_id = stations.id ";
@@ -173,14 +172,14 @@ namespace Railway.Data.Repository
 
                         // orderBy is inserted as text, which is why isOrderByList checks it first.
                         // Station ids are ints, so joining them adds only digits and commas.
-                        // orderBy only drives RowNum inside the subquery, and the outer SELECT has
-                        // no ORDER BY of its own.
+                        // orderBy drives RowNum inside the subquery, and the outer SELECT orders by
+                        // RowNum, so TOP keeps the first rows in that order.
                         string commandString = " SELECT " + top
                                     + " SOD.*  FROM "
                             + " (  SELECT [dbo].[values].*, [dbo].[values].id as value_id, stations.name as station_name, stations.code as station_code, [dbo].[values].created as received_time, [dbo].[values].happened as happened_time, "
                             + " ROW_NUMBER() OVER (ORDER BY " + orderBy + ") AS RowNum "
                             + " FROM [dbo].[values], stations "
-                            + " WHERE 1 = 1 " + stationCondition + startTimeStr + endTimeStr + joinConditions + idCondition + " ) AS SOD ";
+                            + " WHERE 1 = 1 " + stationCondition + startTimeStr + endTimeStr + joinConditions + idCondition + " ) AS SOD ORDER BY SOD.RowNum ";
 
                         SqlCommand command = sql._connection.CreateCommand();
                         command.CommandText = commandString;
@@ -262,13 +261,13 @@ namespace Railway.Data.Repository
 
                 //get happened time
                 if (!DBNull.Value.Equals(dataReader["happened_time"]))
-                    obj.happened_time = Convert.ToDateTime(dataReader["happened_time"].ToString().Trim());
+                    obj.happened_time = Convert.ToDateTime(dataReader["happened_time"]);
                 else
                     obj.happened_time = DateTime.Now;
 
                 //get received time
                 if (!DBNull.Value.Equals(dataReader["received_time"]))
-                    obj.received_time = Convert.ToDateTime(dataReader["received_time"].ToString().Trim());
+                    obj.received_time = Convert.ToDateTime(dataReader["received_time"]);
                 else
                     obj.received_time = DateTime.Now;
             }

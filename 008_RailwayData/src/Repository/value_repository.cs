@@ -201,13 +201,13 @@ namespace Railway.Data.Repository
 
                 //happened_time
                 if (!System.DBNull.Value.Equals(dataReader["happened_time"]))
-                    obj.happened_time = System.Convert.ToDateTime(dataReader["happened_time"].ToString().Trim());
+                    obj.happened_time = System.Convert.ToDateTime(dataReader["happened_time"]);
                 else
                     obj.happened_time = DateTime.Now;
 
                 //received_time
                 if (!System.DBNull.Value.Equals(dataReader["received_time"]))
-                    obj.received_time = System.Convert.ToDateTime(dataReader["received_time"].ToString().Trim());
+                    obj.received_time = System.Convert.ToDateTime(dataReader["received_time"]);
                 else
                     obj.received_time = DateTime.Now;
 
