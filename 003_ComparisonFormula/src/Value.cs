@@ -37,7 +37,7 @@ namespace ComparisonFormula
             }
             // If processed is empty, Double.Parse throws. Callers reach this point only after
             // nextIs has found a leading digit.
-            value = Double.Parse(processed);
+            value = Double.Parse(processed, System.Globalization.CultureInfo.InvariantCulture);
             return s.Substring(i).Trim();
         }
 

@@ -41,6 +41,17 @@ namespace Railway.Tests
             Assert.Equal(1.0, new ComparisonFormula.Formula("a / b ^ 2 > c").evaluate(new Hashtable { { "a", 8 }, { "b", 2 }, { "c", 1 } }));
             Assert.Equal(1.0, new ComparisonFormula.Formula("x > (a ^ 2) / b").evaluate(new Hashtable { { "x", 5 }, { "a", 2 }, { "b", 2 } }));
             Assert.Equal(1.0, new ComparisonFormula.Formula("a = (b / c) ^ 2").evaluate(new Hashtable { { "a", 4 }, { "b", 4 }, { "c", 2 } }));
+            // A literal reads with a point under any culture.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.0, new ComparisonFormula.Formula("x > 2.5").evaluate(new Hashtable { { "x", 3 } }));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("a >"));
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("a + b"));
             Assert.ThrowsAny<Exception>(() => new ComparisonFormula.Formula("x > 1").evaluate(new Hashtable()));
