@@ -182,7 +182,10 @@ namespace Common
                 {
                     // Cancellation during the delay is caught, and the while condition then ends
                     // the loop.
-                    await Task.Delay(_interval, ct).ConfigureAwait(_continueOnCapturedContext);
+                    // A zero delay completes at once, so a zero interval yields instead and Start
+                    // returns.
+                    if (_interval == TimeSpan.Zero) await Task.Yield();
+                    else await Task.Delay(_interval, ct).ConfigureAwait(_continueOnCapturedContext);
                 }
                 catch (OperationCanceledException) { /* ignored */ }
                 catch (Exception) { /* ignored */ }
@@ -208,7 +211,10 @@ namespace Common
 
                 try
                 {
-                    await Task.Delay(_interval, ct).ConfigureAwait(_continueOnCapturedContext);
+                    // A zero delay completes at once, so a zero interval yields instead and Start
+                    // returns.
+                    if (_interval == TimeSpan.Zero) await Task.Yield();
+                    else await Task.Delay(_interval, ct).ConfigureAwait(_continueOnCapturedContext);
                 }
                 catch (OperationCanceledException) { /* ignored */ }
                 catch (Exception) { /* ignored */ }

@@ -85,6 +85,18 @@ namespace Railway.Tests
         }
 
         [Fact]
+        public async Task TaskHandle_ZeroIntervalRunsBackToBackAndStartReturns()
+        {
+            int count = 0;
+            var handle = new TaskHandle(() => Interlocked.Increment(ref count), "back to back", false, TimeSpan.Zero);
+
+            bool returned = Task.Run(() => handle.Start()).Wait(2000);
+            await WaitFor(() => count >= 3);
+            await handle.Stop();
+            Assert.True(returned, "Start did not return");
+        }
+
+        [Fact]
         public async Task TaskHandle_DurationEndsTheLoop()
         {
             int count = 0;

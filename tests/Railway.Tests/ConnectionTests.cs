@@ -11,7 +11,10 @@ using Xunit;
 
 namespace Railway.Tests
 {
-    /// <summary>L1: the HTTP clients against an HttpListener on loopback that echoes method, path and body.</summary>
+    /// <summary>
+    /// L1: the HTTP clients against an HttpListener on loopback that echoes method, path and body;
+    /// L8's calls that get a failed reply that is not JSON.
+    /// </summary>
     [Collection("Network")]
     public class ConnectionTests : IDisposable
     {
@@ -39,7 +42,7 @@ namespace Railway.Tests
                         var req = ctx.Request;
                         string body = new StreamReader(req.InputStream).ReadToEnd();
                         if (req.Url.AbsolutePath == "/slow") await Task.Delay(3000);
-                        ctx.Response.StatusCode = req.Url.AbsolutePath == "/missing" ? 404 : 200;
+                        ctx.Response.StatusCode = req.Url.AbsolutePath.StartsWith("/missing") ? 404 : 200;
                         byte[] bytes = Encoding.UTF8.GetBytes(req.HttpMethod + " " + req.Url.AbsolutePath + " " + body);
                         ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                         ctx.Response.Close();
@@ -79,6 +82,16 @@ namespace Railway.Tests
             Assert.False(r.Success);
             Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
             Assert.Equal("GET /missing ", r.Content);
+        }
+
+        [Fact]
+        public async Task DataAccessTakesAPlainTextErrorAsItsMessage()
+        {
+            string host = url + "missing";
+            var stations = await Common.DataAccess.StationApiDataAccess.GetAllAsync(Common.Enums.StationGetType.All, host, CancellationToken.None);
+            Assert.Equal("GET /missing/api/Stations/GetAll ", stations.Message);
+            Assert.Equal("GET /missing/api/User/GetAll ", (await Common.DataAccess.UserApiDataAccess.GetAllAsync(host, CancellationToken.None)).Message);
+            Assert.Equal("GET /missing/api/Stations/Delete ", await Common.DataAccess.StationApiDataAccess.DeleteAsync(5, host, CancellationToken.None));
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace Common.DataAccess
             {
                 // A failed body that contains the word "Exception" is read as an
                 // ExceptionResponse, and its Content becomes the message. Any other failed body is
-                // expected to be a JSON-encoded string.
+                // a JSON-encoded string, or else taken as it is.
                 if (response.Content.Contains("Exception"))
                 {
                     var errorResponse = JsonConvert.DeserializeObject<SYMEDOR.Connection.Models.ExceptionResponse>(response.Content);
@@ -73,7 +73,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    result.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    result.Message = ReadMessage(response.Content);
                 }
             }
 
@@ -116,7 +116,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    result.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    result.Message = ReadMessage(response.Content);
                 }
             }
 
@@ -161,7 +161,7 @@ namespace Common.DataAccess
             }
             else
             {
-                result = JsonConvert.DeserializeObject<string>(response.Content);
+                result = ReadMessage(response.Content);
             }
 
             return result;
@@ -194,7 +194,7 @@ namespace Common.DataAccess
             }
             else
             {
-                result = JsonConvert.DeserializeObject<string>(response.Content);
+                result = ReadMessage(response.Content);
             }
 
             return result;
@@ -227,7 +227,7 @@ namespace Common.DataAccess
             }
             else
             {
-                result = JsonConvert.DeserializeObject<string>(response.Content);
+                result = ReadMessage(response.Content);
             }
 
             return result;

@@ -45,7 +45,7 @@ namespace Common.DataAccess
             else
             {
                 // A failed reply whose body holds the word "Exception" is read as an
-                // ExceptionResponse; any other body is read as a JSON string.
+                // ExceptionResponse; any other body is read as a JSON string, or else as it is.
                 if (response.Content.Contains("Exception"))
                 {
                     var exception = JsonConvert.DeserializeObject<ExceptionResponse>(response.Content);
@@ -53,9 +53,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    // Throws if the body is not a JSON string literal, since this parse sits
-                    // outside the try block.
-                    result.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    result.Message = ReadMessage(response.Content);
                 }
             }
 
@@ -93,7 +91,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    result.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    result.Message = ReadMessage(response.Content);
                 }
             }
 
@@ -129,7 +127,7 @@ namespace Common.DataAccess
             }
             else
             {
-                message = JsonConvert.DeserializeObject<string>(response.Content);
+                message = ReadMessage(response.Content);
             }
 
             return message;
@@ -159,7 +157,7 @@ namespace Common.DataAccess
             }
             else
             {
-                message = JsonConvert.DeserializeObject<string>(response.Content);
+                message = ReadMessage(response.Content);
             }
 
             return message;
@@ -193,7 +191,7 @@ namespace Common.DataAccess
             }
             else
             {
-                message = JsonConvert.DeserializeObject<string>(response.Content);
+                message = ReadMessage(response.Content);
             }
 
             return message;

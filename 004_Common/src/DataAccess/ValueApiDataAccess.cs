@@ -8,7 +8,7 @@ namespace Common.DataAccess
 {
     /// <summary>
     /// Every call reports failure through ResponseModel.Message instead of throwing, except JSON
-    /// parse errors, which are not caught.
+    /// parse errors of a successful reply or of an "Exception" body, which are not caught.
     /// </summary>
     public class ValueApiDataAccess : WebApiDataAccess
     {
@@ -30,7 +30,7 @@ namespace Common.DataAccess
             SYMEDOR.Connection.Models.HttpResponse response;
             try
             {
-                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETTODAYDATA, stationId.ToString(), date.ToString("yyyy-MM-dd"), lastValueId.ToString()), TIMEOUT, ct).ConfigureAwait(false);
+                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETTODAYDATA, stationId.ToString(), date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture), lastValueId.ToString()), TIMEOUT, ct).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -48,7 +48,7 @@ namespace Common.DataAccess
             else
             {
                 // An error body that contains "Exception" is parsed as an ExceptionResponse; any
-                // other error body must be a JSON string literal.
+                // other error body is a JSON string literal, or else taken as it is.
                 if (response.Content.Contains("Exception"))
                 {
                     var exceptionResponse = JsonConvert.DeserializeObject<SYMEDOR.Connection.Models.ExceptionResponse>(response.Content);
@@ -57,7 +57,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    modelReturn.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    modelReturn.Message = ReadMessage(response.Content);
                 }
             }
             return modelReturn;
@@ -73,7 +73,7 @@ namespace Common.DataAccess
             SYMEDOR.Connection.Models.HttpResponse response;
             try
             {
-                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETDATAFROMLASTVALUEID, records_number.ToString(), last_value_id.ToString(), start_time.HasValue ? start_time.Value.ToString("yyyy-MM-dd HH:mm:ss") : "", end_time.HasValue ? end_time.Value.ToString("yyyy-MM-dd HH:mm:ss") : ""), TIMEOUT, ct).ConfigureAwait(false);
+                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETDATAFROMLASTVALUEID, records_number.ToString(), last_value_id.ToString(), start_time.HasValue ? start_time.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) : "", end_time.HasValue ? end_time.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) : ""), TIMEOUT, ct).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -95,7 +95,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    modelReturn.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    modelReturn.Message = ReadMessage(response.Content);
                 }
             }
             return modelReturn;
@@ -112,7 +112,7 @@ namespace Common.DataAccess
             SYMEDOR.Connection.Models.HttpResponse response;
             try
             {
-                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETREPORTDATA, stationId.ToString(), pageNum.ToString(), pageSize.ToString(), startTime.ToString("yyyy-MM-dd HH:mm:ss"), endTime.ToString("yyyy-MM-dd HH:mm:ss")), TIMEOUT, ct).ConfigureAwait(false);
+                response = await SYMEDOR.Connection.HttpConnection.GetDataAsync(string.Format(host + _PATH_GETREPORTDATA, stationId.ToString(), pageNum.ToString(), pageSize.ToString(), startTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), endTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)), TIMEOUT, ct).ConfigureAwait(false);
             }
             catch (Exception ex)
             {
@@ -134,7 +134,7 @@ namespace Common.DataAccess
                 }
                 else
                 {
-                    modelReturn.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    modelReturn.Message = ReadMessage(response.Content);
                 }
             }
             return modelReturn;
