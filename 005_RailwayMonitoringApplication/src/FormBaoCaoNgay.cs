@@ -151,10 +151,10 @@ namespace RailwayMonitoringApplication
                     return;
                 }
                 var reportData = response.Data;
-                // A missing page count, data or pagination ends the load without rebuilding the
-                // table, so the grid keeps showing the previous report.
+                // A missing page count, data or pagination ends the load, and the table is rebuilt
+                // from the pages fetched so far: a period with no data shows an empty report.
                 if (reportData.pageCount == 0 || reportData.data == null || reportData.pagination == null)
-                    return;
+                    break;
 
                 tmpList.Add(reportData.data);
                 // A non-empty NextUrl is the only signal that another page exists; the URL itself

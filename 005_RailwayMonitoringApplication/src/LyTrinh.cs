@@ -347,13 +347,16 @@ namespace RailwayMonitoringApplication
                     // keeps the value 2 set above.
                     startTime = FindStartTime(typeOfGetData, record.happened_time, record.received_time, ref temp);
                 }
-                // If the history lookup also found nothing, startTime stays at DateTime.MinValue
-                // and the duration is the whole time since year 1, not a real arrival gap.
-                var duration = record.happened_time - startTime;
-                // The value is seconds from arrival to reaching the crossing, as text in the
-                // current culture. For example, an arrival at 10:00:00 and a crossing report at
-                // 10:01:30 give "90".
-                section.time_to_come = duration.TotalSeconds.ToString();
+                // If the history lookup also found nothing, startTime stays at DateTime.MinValue:
+                // there is no arrival to measure from, and time_to_come stays empty.
+                if (!startTime.Equals(DateTime.MinValue))
+                {
+                    var duration = record.happened_time - startTime;
+                    // The value is seconds from arrival to reaching the crossing, as text in the
+                    // current culture. For example, an arrival at 10:00:00 and a crossing report at
+                    // 10:01:30 give "90".
+                    section.time_to_come = duration.TotalSeconds.ToString();
+                }
             }
             else if (statusNum == 3 || statusNum == 6) // Tàu qua đường ngang
             {

@@ -299,6 +299,13 @@ namespace RailwayMonitoringApplication
 
             if (statusInt == 2 || statusInt == 5)
             {
+                // With no 1/4/3/6 seen yet, the start comes from today's history first; a local
+                // copy is passed, so statusOfTrain keeps its value for the check below.
+                if (startTime.Equals(DateTime.MinValue))
+                {
+                    int status = statusOfTrain;
+                    startTime = FindStartTime(0, this.id, DateTime.Now, ref status);
+                }
                 // Elapsed time from the last 1/4/3/6. Start 10:00:00 and event 10:00:51 gives 51
                 // s, which raises a message; exactly 50 s does not.
                 double sec = (happened_time - startTime).TotalSeconds;

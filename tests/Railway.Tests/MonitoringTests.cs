@@ -109,6 +109,12 @@ namespace Railway.Tests
             Pump(() => grid.Rows.Count > 0);
             Assert.Equal(8, grid.Rows.Count);
             Assert.Equal(new[] { "Lý trình", "Nội dung", "Ngày", "Giờ", "Thời gian cảnh báo, đóng, mở cần chắn" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+
+            // A day with no reports empties the table.
+            Field<DateTimePicker>("dtpDate").Value = new DateTime(2026, 11, 1);
+            Field<Button>("btnGenerate").PerformClick();
+            Pump(() => table.Rows.Count == 0);
+            Assert.Empty(table.Rows);
         }
 
         private static void Pump(Func<bool> done)
