@@ -56,7 +56,8 @@ namespace RailwaySimulator
             }
             catch(WebException ex)
             {
-                HttpWebResponse httpResponse = (HttpWebResponse)ex.Response;
+                // The error response is disposed on the way out, which frees its connection.
+                using HttpWebResponse httpResponse = (HttpWebResponse)ex.Response;
                 if (httpResponse == null)
                 {
                     return "";

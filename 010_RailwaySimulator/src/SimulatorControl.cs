@@ -114,6 +114,8 @@ namespace RailwaySimulator
                 case PropertyTarget.ForeColor: component.ForeColor = System.Drawing.Color.FromName(newValue); break;
                 case PropertyTarget.Image:
                     var pictureBox = (PictureBox)component;
+                    // The image it replaces is released once the new one is set.
+                    var oldImage = pictureBox.Image;
 
                     if (!string.IsNullOrWhiteSpace(newValue))
                     {
@@ -125,6 +127,7 @@ namespace RailwaySimulator
                     {
                         pictureBox.Image = null;
                     }
+                    oldImage?.Dispose();
                     break;
                 case PropertyTarget.Text: updateText(component, newValue); break;
                 default: return;

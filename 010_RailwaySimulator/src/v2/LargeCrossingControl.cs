@@ -80,8 +80,8 @@ namespace RailwaySimulator.v2
         {
             switch (highestAlarmLevel)
             {
-                // Falls through for any other level, leaving the header colour unchanged, so it
-                // keeps whatever colour an earlier call set.
+                // Each level has its colour; NotAvailable, no open alarm, turns the header back to
+                // blue.
                 case EnumAlarmLevel.NotAvailable:
                     lbKm.ForeColor = Color.Blue;
                     break;
