@@ -83,6 +83,8 @@ namespace SYMEDOR.Connection.Obsolete
 				else if (rs.StatusCode == HttpStatusCode.BadRequest)
 				{
 				}
+				// The error response is disposed, which frees its connection.
+				rs?.Dispose();
 			}
 
 
