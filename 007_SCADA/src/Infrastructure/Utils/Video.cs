@@ -26,7 +26,7 @@ namespace SCADA.Infrastructure.Utils
         {
             try
             {
-                WebClient wb = new WebClient();
+                using WebClient wb = new WebClient();
                 wb.Encoding = Encoding.UTF8;
                 // youtubeId is concatenated unencoded into the request URL.
                 string data = wb.DownloadString("http://gdata.youtube.com/feeds/api/videos/" + youtubeId + "?key=" + ytKey);

@@ -27,16 +27,15 @@ namespace SCADA.Web.Config
                 {
                     return new byte[0];
                 }
-                MemoryStream m = new MemoryStream(imageByteArray);
-                Bitmap image = Image.FromStream(m) as Bitmap;
+                // The stream, the source image and the square are released on the way out.
+                using MemoryStream m = new MemoryStream(imageByteArray);
+                using Bitmap image = Image.FromStream(m) as Bitmap;
 
                 // The square side is the shorter edge, anchored top-left, so a 800x600 image keeps
                 // its left 600x600 block.
                 int min = image.Height > image.Width ? image.Width : image.Height;
                 Rectangle cropArea = new Rectangle(0, 0, min, min);
-                Bitmap bmpImage = new System.Drawing.Bitmap(cropArea.Width, cropArea.Height);
-
-                bmpImage = image.Clone(cropArea, image.PixelFormat);
+                using Bitmap bmpImage = image.Clone(cropArea, image.PixelFormat);
 				
 				System.Drawing.ImageConverter converter = new System.Drawing.ImageConverter();
 				return (byte[])converter.ConvertTo(bmpImage, typeof(byte[]));
