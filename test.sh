@@ -27,7 +27,7 @@ dotnet stubs/VideoFeed/bin/Debug/net10.0/VideoFeed.dll --urls "http://127.0.0.1:
 export VIDEO_FEED_URL="http://127.0.0.1:$VIDEO_FEED_PORT"
 for _ in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$VIDEO_FEED_PORT") 2>/dev/null && break; sleep 0.1; done
 
-# SQL Server stand-in for 008_RailwayData on 127.0.0.1:1433, where its connection string
+# SQL Server stand-in for Railway.Data on 127.0.0.1:1433, where its connection string
 # (Data Source=localhost, default port) leads. The test of a repository with no server
 # answering runs before it starts.
 if (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then

@@ -1,4 +1,4 @@
-// A stand-in for SQL Server, for the repositories of 008_RailwayData on machines that have none.
+// A stand-in for SQL Server, for the repositories of Railway.Data on machines that have none.
 // It listens on 127.0.0.1:1433 (where "Data Source=localhost" in the RAILWAYDB connection string leads) and speaks
 // the part of TDS 7.4 that System.Data.SqlClient uses: pre-login without encryption, login7 for
 // user sa with that connection string's password, SQL batches, and RPC sp_executesql with int, nvarchar
