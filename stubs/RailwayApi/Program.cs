@@ -266,7 +266,7 @@ class LoginBody
     public string password { get; set; }
 }
 
-/// <summary>One report of a crossing: raw data as PLAN §4 describes, when it happened and when it arrived.</summary>
+/// <summary>One report of a crossing: comma-separated raw data, when it happened and when it arrived.</summary>
 class ValueRow
 {
     public int id { get; set; }

@@ -9,8 +9,8 @@ using Xunit;
 namespace Railway.Tests
 {
     /// <summary>
-    /// L4 to L7: DataReader on the shipped cfg/data_v2.xlsx, ValueTableReader, TaskHandle,
-    /// AlarmSound. Reports are in the raw format of PLAN §4.
+    /// DataReader on the shipped cfg/data_v2.xlsx, ValueTableReader, TaskHandle,
+    /// AlarmSound. Reports are comma-separated raw data.
     /// </summary>
     public class CommonLibraryTests
     {

@@ -12,8 +12,8 @@ using Xunit;
 namespace Railway.Tests
 {
     /// <summary>
-    /// L1: the HTTP clients against an HttpListener on loopback that echoes method, path and body;
-    /// L8's calls that get a failed reply that is not JSON.
+    /// The HTTP clients against an HttpListener on loopback that echoes method, path and body;
+    /// Common.DataAccess calls that get a failed reply that is not JSON.
     /// </summary>
     [Collection("Network")]
     public class ConnectionTests : IDisposable

@@ -12,7 +12,7 @@ using Xunit;
 namespace Railway.Tests
 {
     /// <summary>
-    /// L8: Common.DataAccess against the railway web API stand-in (stubs/RailwayApi), which test.sh
+    /// Common.DataAccess against the railway web API stand-in (stubs/RailwayApi), which test.sh
     /// starts on a copy of its data file and names in RAILWAY_API_URL.
     /// </summary>
     public class DataAccessTests

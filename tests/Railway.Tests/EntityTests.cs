@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Railway.Tests
 {
-    /// <summary>L10, L12: validation messages from the entities' attributes; the audit stamps.</summary>
+    /// <summary>Validation messages from the entities' attributes; the audit stamps.</summary>
     public class EntityTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Railway.Tests
 {
-    /// <summary>L2, L3: Boolean and comparison formulas parsed once, evaluated with variables.</summary>
+    /// <summary>Boolean and comparison formulas parsed once, evaluated with variables.</summary>
     public class FormulaTests
     {
         [Fact]

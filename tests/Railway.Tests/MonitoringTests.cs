@@ -24,7 +24,7 @@ using ValueTable = SCADA.Entities.ValueTable;
 namespace Railway.Tests
 {
     /// <summary>
-    /// Monitoring application (005), jobs M1-M7. The web API is the RailwayApi stand-in that
+    /// The monitoring application. The web API is the RailwayApi stand-in that
     /// test.sh starts and names in RAILWAY_API_URL; the application reads it from its HostAddress
     /// setting, set here as its App.config would set it.
     /// </summary>
@@ -82,7 +82,7 @@ namespace Railway.Tests
             return table;
         }
 
-        // M1: the day's report of a crossing of the user, from the pages of the web API.
+        // The day's report of a crossing of the user, from the pages of the web API.
         [Fact]
         public void DailyReportOfACrossing() => WithApiConfig(DailyReport);
 
@@ -123,7 +123,7 @@ namespace Railway.Tests
                 Application.DoEvents();
         }
 
-        // M2: each format holds the header lines, the captions and the rows.
+        // Each format holds the header lines, the captions and the rows.
         [Fact]
         public void SaveAsEachFormat()
         {
@@ -161,7 +161,7 @@ namespace Railway.Tests
             Directory.Delete(dir, true);
         }
 
-        // M3: a fresh LyTrinh finds the train's passing in the station's history on the web API,
+        // A fresh LyTrinh finds the train's passing in the station's history on the web API,
         // times the barrier's opening from it, and alerts on the barrier fault that follows.
         [Fact]
         public void LyTrinhRowsAndAlertWithHistoryLookUp() => WithApiConfig(LyTrinhRowsAndAlert);
@@ -187,7 +187,7 @@ namespace Railway.Tests
             Assert.Equal("", alerts.CheckForAlerts(fault));
         }
 
-        // M4: LyTrinh2 alerts on a barrier closing more than 50 s after the arrival, and on faults.
+        // LyTrinh2 alerts on a barrier closing more than 50 s after the arrival, and on faults.
         [Fact]
         public void LyTrinh2AlertTexts()
         {
@@ -200,7 +200,7 @@ namespace Railway.Tests
             Assert.Equal("Cần chắn 2 trở ngại;Cần chắn 1 trở ngại", new LyTrinh2(3, "Km 1101+200", 1).CheckForAlerts(Report("4,8,________,_______7", t0)));
         }
 
-        // M5: a level's output starts on its first item and stops on its last.
+        // A level's output starts on its first item and stops on its last.
         [Fact]
         public void AlarmOutputStartsAndStopsPerLevel()
         {
@@ -216,7 +216,7 @@ namespace Railway.Tests
             Assert.Equal(new[] { "start Level1 DN1098", "start Level2 DN1101", "stop Level1 DN1101" }, events);
         }
 
-        // M6: Report.ExportToPDF writes the grid under the headers.
+        // Report.ExportToPDF writes the grid under the headers.
         [Fact]
         public void ExportGridToPdf() => WindowThread.Run(() =>
         {
@@ -234,7 +234,7 @@ namespace Railway.Tests
             Assert.Contains("Cần chắn 1 trở ngại", text);
         });
 
-        // M7: the control's text is its value in its format.
+        // The control's text is its value in its format.
         [Fact]
         public void NumericUpDownShowsItsFormat() => WindowThread.Run(() =>
         {

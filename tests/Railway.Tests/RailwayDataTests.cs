@@ -8,7 +8,7 @@ using Xunit;
 namespace Railway.Tests
 {
     /// <summary>
-    /// L11: the Railway.Data repositories against the SQL Server stand-in (stubs/SqlServer), which
+    /// The Railway.Data repositories against the SQL Server stand-in (stubs/SqlServer), which
     /// test.sh starts on 127.0.0.1:1433. Each test seeds its own rows under a fresh tag.
     /// </summary>
     public class RailwayDataTests

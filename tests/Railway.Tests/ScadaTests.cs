@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Railway.Tests
 {
-    /// <summary>L9: the SCADA utilities; video details from the feed stand-in reached through the proxy setting.</summary>
+    /// <summary>The SCADA utilities; video details from the feed stand-in reached through the proxy setting.</summary>
     [Collection("Network")]
     public class ScadaTests
     {

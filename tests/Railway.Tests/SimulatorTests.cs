@@ -13,13 +13,13 @@ using Xunit;
 namespace Railway.Tests
 {
     /// <summary>
-    /// Jobs S1 to S4 of the simulator (010), each test on a window thread of its own. The web API
+    /// The simulator, each test on a window thread of its own. The web API
     /// is the RailwayApi stand-in, started here on a data file of this class (see StandIn).
     /// </summary>
     [Collection("WinForms")]
     public class SimulatorTests : IClassFixture<SimulatorTests.StandIn>
     {
-        // Reports as PLAN §4 gives them: sequence, status code, bells and lights, barrier flags, ...
+        // Reports: sequence, status code, bells and lights, barrier flags, ...
         private const string ArrivingAcLost = "1,94,________,____4_6_,0,0,0,______,245,243,250,248,246,244,0,245";
         private const string AcRestored = "2,95,________,____4_67,0,0,0,______,245,243,250,248,246,244,0,245";
         private const string TrainArriving = "3,1,123456__,____4_67,0,0,0,______,245,243,250,248,246,244,0,245";
