@@ -35,7 +35,6 @@ namespace Railway.Data.Repository
                         SqlDataReader dataReader = command.ExecuteReader();
                         while (dataReader.Read())
                         {
-                            obj = new Station();
                             obj = getStation(dataReader);
                             result.Add(obj);
                         }
@@ -87,7 +86,6 @@ namespace Railway.Data.Repository
                         // read is returned. With no rows obj stays null.
                         while (dataReader.Read())
                         {
-                            obj = new Station();
                             obj = getStation(dataReader);
                         }
                         dataReader.Close();

@@ -38,9 +38,6 @@ namespace Railway.Data.Repository
                         dataReader = getCommand.ExecuteReader();
                         while (dataReader.Read())
                         {
-                            obj = new Company();
-                            // getCompany builds its own object, so the Company created just above
-                            // is replaced at once.
                             obj = getCompany(dataReader);
                             companies.Add(obj);
                         }

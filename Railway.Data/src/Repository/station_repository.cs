@@ -38,7 +38,6 @@ namespace Railway.Data.Repository
                         dataReader = getCommand.ExecuteReader();
                         while (dataReader.Read())
                         {
-                            obj = new Station();
                             obj = getStation(dataReader);
                             stations.Add(obj);
                         }
@@ -99,7 +98,6 @@ namespace Railway.Data.Repository
                         dataReader = getCommand.ExecuteReader();
                         while (dataReader.Read())
                         {
-                            obj = new Station();
                             obj = getStation(dataReader);
                             stations.Add(obj);
                         }

@@ -60,7 +60,6 @@ namespace Railway.Data.Repository
                         // or stays null when the station has no values.
                         while (dataReader.Read())
                         {
-                            obj = new report_value();
                             obj = getReportValue(dataReader);
                         }
                         dataReader.Close();
@@ -143,7 +142,6 @@ namespace Railway.Data.Repository
                         dataReader = getCommand.ExecuteReader();
                         while (dataReader.Read())
                         {
-                            obj = new report_value();
                             obj = getReportValue(dataReader);
                         }
                         dataReader.Close();
