@@ -38,8 +38,7 @@ namespace SCADA.Infrastructure.Utils
             // Same result via a regex over the combining diacritical block; a new Regex is built
             // on every call.
             Regex regex = new Regex("\\p{IsCombiningDiacriticalMarks}+");
-            string temp = s.Normalize(NormalizationForm.FormD);
-            return regex.Replace(temp, String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
+            return regex.Replace(s.Normalize(NormalizationForm.FormD), String.Empty).Replace('\u0111', 'd').Replace('\u0110', 'D');
         }
     }
 }

@@ -116,8 +116,7 @@ namespace SCADA.Web.Config
 		public static System.Drawing.Image byteArrayToImage(byte[] byteArrayIn)
 		{
 			ImageConverter converter = new ImageConverter();
-			System.Drawing.Image resultImage = (System.Drawing.Image)converter.ConvertFrom(byteArrayIn);
-			return resultImage;
+			return (System.Drawing.Image)converter.ConvertFrom(byteArrayIn);
 		}
     }
 }
