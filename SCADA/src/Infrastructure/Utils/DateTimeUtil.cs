@@ -50,7 +50,7 @@ namespace SCADA.Infrastructure.Utils
         /// </summary>
         public static string toStringMoment(this DateTime date)
         {
-            return date.ToString("yyyy-MM-ddTHH\\:mm\\:ss.fff"); ;
+            return date.ToString("yyyy-MM-ddTHH\\:mm\\:ss.fff");
         }
     }
 }
