@@ -56,19 +56,14 @@ namespace SYMEDOR.Connection
 
             // A non-success status does not throw; the caller reads Success and StatusCode, and
             // Content still holds the error body sent by the server.
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
-            var response = new HttpResponse
+            return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
-            return response;
         }
 
         /// <summary>
@@ -89,19 +84,14 @@ namespace SYMEDOR.Connection
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false);
 
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
-            var response = new HttpResponse
+            return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
-            return response;
         }
 
         /// <summary>
@@ -122,12 +112,6 @@ namespace SYMEDOR.Connection
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false))
             {
-                bool tempSuccess = responseMessage.IsSuccessStatusCode;
-                string tempMessage = responseMessage.ReasonPhrase;
-                // The body goes to the file instead of this string, so Content is always empty for
-                // downloads.
-                string tempContent = "";
-
                 // The file is written even when the status is not a success, so an error body can
                 // overwrite an existing file at filePath; FileMode.Create truncates any earlier
                 // content.
@@ -137,10 +121,12 @@ namespace SYMEDOR.Connection
 
                 return new HttpResponse
                 {
-                    Success = tempSuccess,
+                    Success = responseMessage.IsSuccessStatusCode,
                     StatusCode = responseMessage.StatusCode,
-                    Message = tempMessage,
-                    Content = tempContent
+                    Message = responseMessage.ReasonPhrase,
+                    // The body goes to the file instead of this string, so Content is always empty for
+                    // downloads.
+                    Content = ""
                 };
             }
         }
@@ -163,17 +149,13 @@ namespace SYMEDOR.Connection
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false);
 
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
             return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
         }
 
@@ -200,17 +182,13 @@ namespace SYMEDOR.Connection
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false);
 
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
             return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
         }
 
@@ -242,19 +220,14 @@ namespace SYMEDOR.Connection
             using var responseMessage = await _httpClient.SendAsync(
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false);
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
-            var response = new HttpResponse
+            return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
-            return response;
         }
 
         /// <summary>
@@ -283,19 +256,14 @@ namespace SYMEDOR.Connection
             using var responseMessage = await _httpClient.SendAsync(
                 request, HttpCompletionOption.ResponseContentRead)
                 .ConfigureAwait(false);
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
-            var response = new HttpResponse
+            return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
-            return response;
         }
 
         /// <summary>
@@ -321,19 +289,14 @@ namespace SYMEDOR.Connection
             using var responseMessage = await _httpClient.SendAsync(
                 request, HttpCompletionOption.ResponseContentRead, ct)
                 .ConfigureAwait(false);
-            bool tempSuccess = responseMessage.IsSuccessStatusCode;
-            string tempMessage = responseMessage.ReasonPhrase;
-            string tempContent = await responseMessage.Content.ReadAsStringAsync()
-                                                       .ConfigureAwait(false);
-
-            var response = new HttpResponse
+            return new HttpResponse
             {
-                Success = tempSuccess,
+                Success = responseMessage.IsSuccessStatusCode,
                 StatusCode = responseMessage.StatusCode,
-                Message = tempMessage,
-                Content = tempContent
+                Message = responseMessage.ReasonPhrase,
+                Content = await responseMessage.Content.ReadAsStringAsync()
+                                               .ConfigureAwait(false)
             };
-            return response;
         }
 
         /// <summary>
