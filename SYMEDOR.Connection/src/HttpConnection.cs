@@ -23,12 +23,12 @@ namespace SYMEDOR.Connection
         {
             // TimeoutHandler wraps the real handler so each request can carry its own limit;
             // requests without one fall back to DefaultTimeout of five minutes.
-            var httpClientHadler = new TimeoutHandler
+            var timeoutHandler = new TimeoutHandler
             {
                 DefaultTimeout = TimeSpan.FromMinutes(5),
                 InnerHandler = new HttpClientHandler()
             };
-            _httpClient = new HttpClient(httpClientHadler);
+            _httpClient = new HttpClient(timeoutHandler);
             // Per-request limits come from TimeoutHandler via SetTimeout, so the client-wide
             // timeout is turned off; a finite value here would cap every request, including long
             // downloads, regardless of the per-request value.
