@@ -73,7 +73,7 @@ namespace RailwaySimulator
         /// </summary>
         public void UpdateRailStatus(int status) {
             switch (status) {
-                case 0: {
+                case CommonInfo.INIT_SYSTEM: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -84,7 +84,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.big_circle_green;
                     break;
                 }
-                case 1: {
+                case CommonInfo.TAU_LE: {
                     pnlRail1.BackColor = System.Drawing.Color.Red;
                     pnlRail2.BackColor = System.Drawing.Color.Red;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -93,7 +93,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 2: {
+                case CommonInfo.TAU_LE_DEN: {
                     pnlRail1.BackColor = System.Drawing.Color.Red;
                     pnlRail2.BackColor = System.Drawing.Color.Red;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -102,7 +102,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 3: {
+                case CommonInfo.TAU_LE_DA_QUA: {
                     pnlRail1.BackColor = System.Drawing.Color.Yellow;
                     pnlRail2.BackColor = System.Drawing.Color.Yellow;
                     pnlRail3.BackColor = System.Drawing.Color.Red;
@@ -111,7 +111,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 30: {
+                case CommonInfo.TAU_LE_CHUONG_DEN_TAT: {
                     pnlRail1.BackColor = System.Drawing.Color.Yellow;
                     pnlRail2.BackColor = System.Drawing.Color.Yellow;
                     pnlRail3.BackColor = System.Drawing.Color.Red;
@@ -120,7 +120,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.big_circle_green;
                     break;
                 }
-                case 4: {
+                case CommonInfo.TAU_CHAN: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Red;
                     pnlRail3.BackColor = System.Drawing.Color.Red;
@@ -129,7 +129,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 5: {
+                case CommonInfo.TAU_CHAN_DEN: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Red;
                     pnlRail3.BackColor = System.Drawing.Color.Red;
@@ -138,7 +138,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 6: {
+                case CommonInfo.TAU_CHAN_DA_QUA: {
                     pnlRail1.BackColor = System.Drawing.Color.Red;
                     pnlRail2.BackColor = System.Drawing.Color.Yellow;
                     pnlRail3.BackColor = System.Drawing.Color.Yellow;
@@ -147,7 +147,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 60: {
+                case CommonInfo.TAU_CHAN_CHUONG_DEN_TAT: {
                     pnlRail1.BackColor = System.Drawing.Color.Red;
                     pnlRail2.BackColor = System.Drawing.Color.Yellow;
                     pnlRail3.BackColor = System.Drawing.Color.Yellow;
@@ -156,7 +156,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.big_circle_green;
                     break;
                 }
-                case 7: {
+                case CommonInfo.KHOI_PHUC_HE_THONG: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -165,7 +165,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.big_circle_green;
                     break;
                 }
-                case 8: {
+                case CommonInfo.AN_NUT_DUY_TU: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -174,7 +174,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_yellow_light;
                     break;
                 }
-                case 90: {
+                case CommonInfo.CANH_BAO: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -183,7 +183,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_red_light;
                     break;
                 }
-                case 91: {
+                case CommonInfo.KET_THUC_CANH_BAO: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -192,7 +192,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.big_circle_green;
                     break;
                 }
-                case 92: {
+                case CommonInfo.CANH_BAO_TAU_CHAM: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;
@@ -201,7 +201,7 @@ namespace RailwaySimulator
                     pbLight3.Image = Properties.Resources.reversed_big_yellow_light;
                     break;
                 }
-                case 93: {
+                case CommonInfo.KET_THUC_CANH_BAO_TAU_CHAM: {
                     pnlRail1.BackColor = System.Drawing.Color.Green;
                     pnlRail2.BackColor = System.Drawing.Color.Green;
                     pnlRail3.BackColor = System.Drawing.Color.Green;

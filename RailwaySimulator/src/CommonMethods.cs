@@ -57,9 +57,9 @@ namespace RailwaySimulator
             int i = 0;
             foreach (char strChar in strArr)
             {
-                if (strChar.Equals('_'))
+                if (strChar.Equals(CommonInfo.NULL_VALUE_STR))
                 {
-                    arrInt[i] = -1;
+                    arrInt[i] = CommonInfo.NULL_VALUE;
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace RailwaySimulator
                 // Water sensors are fields 8 to 13, so dataArray needs at least 16 fields; field
                 // 15 is the supply voltage.
                 double temp = ConvertStringToDouble(dataArray[i + 8]);
-                if (temp < 15 || temp > 1000)
+                if (temp < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD || temp > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD)
                 {
                     errorSensor[i] = i;
                 }
@@ -93,7 +93,7 @@ namespace RailwaySimulator
 
             }
             double vol = ConvertStringToDouble(dataArray[15]);
-            if (vol < 22)
+            if (vol < CommonInfo.MIN_SOURCE_VOLTAGE_THRESHOLD)
             {
                 errorSensor[7] = 7;
             }
@@ -122,12 +122,12 @@ namespace RailwaySimulator
         {
             switch (statusOfSystem)
             {
-                case 10:
-                case 11:
-                case 12:
-                case 13:
-                case 14:
-                case 15:
+                case CommonInfo.CAN_CHAN_1_OPEN:
+                case CommonInfo.CAN_CHAN_1_CLOSE:
+                case CommonInfo.CAN_CHAN_1_ERROR:
+                case CommonInfo.CAN_CHAN_2_OPEN:
+                case CommonInfo.CAN_CHAN_2_CLOSE:
+                case CommonInfo.CAN_CHAN_2_ERROR:
                     return true;
                 default:
                     return false;

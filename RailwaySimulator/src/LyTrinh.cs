@@ -82,7 +82,7 @@ namespace RailwaySimulator
         {
             switch (status)
             {
-                case 0:
+                case CommonInfo.INIT_SYSTEM:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -90,7 +90,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     break;
-                case 1:
+                case CommonInfo.TAU_LE:
                     pnlRail1.BackColor = Color.Red;
                     pnlRail2.BackColor = Color.Red;
                     pnlRail3.BackColor = Color.Green;
@@ -100,7 +100,7 @@ namespace RailwaySimulator
                     // pbLight2, so both lights always change together.
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
-                case 2:
+                case CommonInfo.TAU_LE_DEN:
                     pnlRail1.BackColor = Color.Red;
                     pnlRail2.BackColor = Color.Red;
                     pnlRail3.BackColor = Color.Green;
@@ -109,7 +109,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
 
-                case 3:
+                case CommonInfo.TAU_LE_DA_QUA:
              
                     pnlRail1.BackColor = Color.Yellow;
                     pnlRail2.BackColor = Color.Yellow;
@@ -119,7 +119,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
                 // Same rail colours as 3, but both lights are green instead of red.
-                case 30:
+                case CommonInfo.TAU_LE_CHUONG_DEN_TAT:
                 
                     pnlRail1.BackColor = Color.Yellow;
                     pnlRail2.BackColor = Color.Yellow;
@@ -129,7 +129,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     break;
 
-                case 4:
+                case CommonInfo.TAU_CHAN:
                     
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Red;
@@ -138,7 +138,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.red_light;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
-                case 5:
+                case CommonInfo.TAU_CHAN_DEN:
                   
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Red;
@@ -148,7 +148,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
 
-                case 6:
+                case CommonInfo.TAU_CHAN_DA_QUA:
                 
                     pnlRail1.BackColor = Color.Red;
                     pnlRail2.BackColor = Color.Yellow;
@@ -158,7 +158,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
                 // Same rail colours as 6, but both lights are green instead of red.
-                case 60:
+                case CommonInfo.TAU_CHAN_CHUONG_DEN_TAT:
                     
                     pnlRail1.BackColor = Color.Red;
                     pnlRail2.BackColor = Color.Yellow;
@@ -168,7 +168,7 @@ namespace RailwaySimulator
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     break;
 
-                case 7:
+                case CommonInfo.KHOI_PHUC_HE_THONG:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -176,7 +176,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     break;
-                case 8:
+                case CommonInfo.AN_NUT_DUY_TU:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -184,7 +184,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.yellow_light;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_yellow_light;
                     break;
-                case 90:
+                case CommonInfo.CANH_BAO:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -192,7 +192,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.red_light;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_red_light;
                     break;
-                case 91:
+                case CommonInfo.KET_THUC_CANH_BAO:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -200,7 +200,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.circle_green;
                     break;
-                case 92:
+                case CommonInfo.CANH_BAO_TAU_CHAM:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;
@@ -208,7 +208,7 @@ namespace RailwaySimulator
                     pbLight2.Image = global::RailwaySimulator.Properties.Resources.yellow_light;
                     pbLight3.Image = global::RailwaySimulator.Properties.Resources.reversed_yellow_light;
                     break;
-                case 93:
+                case CommonInfo.KET_THUC_CANH_BAO_TAU_CHAM:
                     pnlRail1.BackColor = Color.Green;
                     pnlRail2.BackColor = Color.Green;
                     pnlRail3.BackColor = Color.Green;

@@ -80,7 +80,7 @@ namespace RailwaySimulator
             var updateDict = _eventReader.ReadStates(rawData);
 
             // Skip if the event happened more than 15 minutes ago
-            if (DateTime.Compare(happenedTime.AddMinutes(15), DateTime.Now) < 0) return;
+            if (DateTime.Compare(happenedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now) < 0) return;
 
             foreach (var config in ConfigDict)
             {
