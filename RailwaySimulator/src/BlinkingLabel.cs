@@ -56,7 +56,7 @@ namespace RailwaySimulator
             {
                 double intervalMs = this._blinkingInterval.TotalMilliseconds;
                 double halfIntervalMs = Math.Round(intervalMs * 0.5);
-                double elapsedMs = (double)this._sw.ElapsedMilliseconds % intervalMs;
+                double elapsedMs = this._sw.ElapsedMilliseconds % intervalMs;
                 // Progress runs 1 → 0 → 1 over each interval: with a 1000 ms interval and 250 ms
                 // elapsed, |250 − 500| / 500 = 0.5. At the cycle start the colour is toColor, and
                 // at mid-cycle it is fromColor. The interval must exceed 1 ms, since half of 1

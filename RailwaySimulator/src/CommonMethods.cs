@@ -6,9 +6,7 @@ namespace RailwaySimulator
     {
         public static string[] ParseRawData(string raw_data)
         {
-            string[] parseDataArray;
-            parseDataArray = raw_data.Trim().Split(',');
-            return parseDataArray;
+            return raw_data.Trim().Split(',');
         }
 
         public static DateTime ConvertStringToDateTime(string date, string time)
@@ -16,13 +14,9 @@ namespace RailwaySimulator
             DateTime parseDateTime = default(DateTime);
             try
             {
-                string[] parseDateArray = new string[3];
-                string date_trim = date.Trim();
-                parseDateArray = date_trim.Split('/');
-                string[] parseTimeArray = new string[3];
+                string[] parseDateArray = date.Trim().Split('/');
 
-                string time_trim = time.Trim();
-                parseTimeArray = time_trim.Split(':');
+                string[] parseTimeArray = time.Trim().Split(':');
 
                 int parseDateDay = Convert.ToInt32(parseDateArray[0]);
                 int parseDateMonth = Convert.ToInt32(parseDateArray[1]);
@@ -111,8 +105,7 @@ namespace RailwaySimulator
         public static double ConvertStringToDouble(string number)
         {
             int parseNumber = Convert.ToInt32(number);
-            double result = parseNumber/10.0;
-            return result;
+            return parseNumber/10.0;
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace RailwaySimulator
         static CrossingControl()
         {
             // Relative path, resolved against the process working directory.
-            String filename = "cfg/simulator.xlsx";
-            _configDict = SimulatorConfigReader.ReadConfig(filename);
+            _configDict = SimulatorConfigReader.ReadConfig("cfg/simulator.xlsx");
         }
         public CrossingControl()
         {

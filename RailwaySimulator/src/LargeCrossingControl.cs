@@ -18,8 +18,7 @@ namespace RailwaySimulator
 		/// </summary>
 		static LargeCrossingControl()
 		{
-			var filePath = "cfg/simulator_large.xlsx";
-			_configDict = SimulatorConfigReader.ReadConfig(filePath);
+			_configDict = SimulatorConfigReader.ReadConfig("cfg/simulator_large.xlsx");
 		}
 		/// <summary>
 		/// Returns the shared static list, so a change made through one instance is seen by all

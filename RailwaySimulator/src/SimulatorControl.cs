@@ -148,7 +148,7 @@ namespace RailwaySimulator
             if (matches.Length == 0) return null;
 
             // The search includes nested controls, and the first match wins when names repeat.
-            return matches[0] as Control;
+            return matches[0];
         }
 
         protected abstract Task UpdateStatusLabel(bool isNoConnection);
@@ -159,8 +159,7 @@ namespace RailwaySimulator
             // until done.
             if (control.InvokeRequired)
             {
-                UpdateTextCallback d = new UpdateTextCallback(updateText);
-                control.Invoke(d, new object[] { control, text });
+                control.Invoke(new UpdateTextCallback(updateText), new object[] { control, text });
             }
             else
             {

@@ -32,8 +32,7 @@ namespace RailwaySimulator.v2
         /// </summary>
         static CrossingControl()
         {
-            string configFilePath = @"cfg/simulator_v2.xlsx";
-            _configDict = SimulatorConfigReader.ReadConfig(configFilePath);
+            _configDict = SimulatorConfigReader.ReadConfig(@"cfg/simulator_v2.xlsx");
         }
 
         protected override List<SimulatorConfiguration> ConfigDict

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Common;
 using RailwaySimulator.Properties;
-using SimulatorConfiguration = Common.SimulatorConfiguration;
 
 
 namespace RailwaySimulator.v2
@@ -45,8 +44,7 @@ namespace RailwaySimulator.v2
         /// </summary>
         static LargeCrossingControl()
         {
-            const string configfile = "cfg/simulator_large_v2.xlsx";
-            _configDict = SimulatorConfigReader.ReadConfig(configfile);
+            _configDict = SimulatorConfigReader.ReadConfig("cfg/simulator_large_v2.xlsx");
         }
 
         public LargeCrossingControl()
