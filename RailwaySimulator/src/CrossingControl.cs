@@ -9,7 +9,7 @@ namespace RailwaySimulator
 {
     public partial class CrossingControl : SimulatorControl
     {
-        private static List<SimulatorConfiguration> _configDict;
+        private static List<SimulatorConfiguration> _configList;
         private string _stationName;
         /// <summary>
         /// Runs once per type, so every crossing tile shares one configuration list. If reading
@@ -18,16 +18,16 @@ namespace RailwaySimulator
         static CrossingControl()
         {
             // Relative path, resolved against the process working directory.
-            _configDict = SimulatorConfigReader.ReadConfig("cfg/simulator.xlsx");
+            _configList = SimulatorConfigReader.ReadConfig("cfg/simulator.xlsx");
         }
         public CrossingControl()
         {
             InitializeComponent();           
         }
 
-        protected override List<SimulatorConfiguration> ConfigDict
+        protected override List<SimulatorConfiguration> ConfigList
         {
-            get { return _configDict; }
+            get { return _configList; }
         }
 
         public int StationId { get; set; }

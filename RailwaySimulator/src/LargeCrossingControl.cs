@@ -10,7 +10,7 @@ namespace RailwaySimulator
 	public class LargeCrossingControl : SimulatorControl
 	{
 		#region Define
-		static List<SimulatorConfiguration> _configDict;
+		static List<SimulatorConfiguration> _configList;
 		/// <summary>
 		/// Runs once per type before first use, so every instance shares one config list. If
 		/// ReadConfig throws, the type cannot be used afterwards. The relative path resolves
@@ -18,13 +18,13 @@ namespace RailwaySimulator
 		/// </summary>
 		static LargeCrossingControl()
 		{
-			_configDict = SimulatorConfigReader.ReadConfig("cfg/simulator_large.xlsx");
+			_configList = SimulatorConfigReader.ReadConfig("cfg/simulator_large.xlsx");
 		}
 		/// <summary>
 		/// Returns the shared static list, so a change made through one instance is seen by all
 		/// instances.
 		/// </summary>
-		protected override List<SimulatorConfiguration> ConfigDict { get { return _configDict; } }
+		protected override List<SimulatorConfiguration> ConfigList { get { return _configList; } }
 
 		string _stationName;
 		public int StationId { get; set; }

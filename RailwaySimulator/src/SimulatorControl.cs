@@ -20,7 +20,7 @@ namespace RailwaySimulator
         private StationStatus _stationStatus;
 
 
-        protected abstract List<SimulatorConfiguration> ConfigDict { get; }
+        protected abstract List<SimulatorConfiguration> ConfigList { get; }
 
 
         public SimulatorControl()
@@ -37,7 +37,7 @@ namespace RailwaySimulator
 
                 // Every configured item that defines an "off" state is switched to it.
                 var state = "off";
-                foreach (var config in ConfigDict)
+                foreach (var config in ConfigList)
                 {
                     if (config.States.TryGetValue(state, out var newValue))
                     {
@@ -82,7 +82,7 @@ namespace RailwaySimulator
             // Skip if the event happened more than 15 minutes ago
             if (DateTime.Compare(happenedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now) < 0) return;
 
-            foreach (var config in ConfigDict)
+            foreach (var config in ConfigList)
             {
                 if (updateDict.TryGetValue(config.ItemName, out var state))
                 {

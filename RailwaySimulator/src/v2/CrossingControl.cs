@@ -13,7 +13,7 @@ namespace RailwaySimulator.v2
     {
         private static readonly TimeSpan _BLINKING_INTERVAL = TimeSpan.FromSeconds(2);
         private static readonly TimeSpan _BLINKING_DURATION = TimeSpan.FromMinutes(2);
-        private static List<SimulatorConfiguration> _configDict;
+        private static List<SimulatorConfiguration> _configList;
         private string _stationName;
         Panel pnlRail1;
         Panel pnlRail3;
@@ -32,12 +32,12 @@ namespace RailwaySimulator.v2
         /// </summary>
         static CrossingControl()
         {
-            _configDict = SimulatorConfigReader.ReadConfig(@"cfg/simulator_v2.xlsx");
+            _configList = SimulatorConfigReader.ReadConfig(@"cfg/simulator_v2.xlsx");
         }
 
-        protected override List<SimulatorConfiguration> ConfigDict
+        protected override List<SimulatorConfiguration> ConfigList
         {
-            get { return _configDict; }
+            get { return _configList; }
         }
 
         public int StationId { get; set; }

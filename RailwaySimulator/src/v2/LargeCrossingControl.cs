@@ -19,7 +19,7 @@ namespace RailwaySimulator.v2
         /// Shared by every instance: the spreadsheet is read once per process, in the static
         /// constructor, not once per control.
         /// </summary>
-        private static List<SimulatorConfiguration> _configDict;
+        private static List<SimulatorConfiguration> _configList;
 
         public int StationId { get; set; }
         private string _stationName;
@@ -44,7 +44,7 @@ namespace RailwaySimulator.v2
         /// </summary>
         static LargeCrossingControl()
         {
-            _configDict = SimulatorConfigReader.ReadConfig("cfg/simulator_large_v2.xlsx");
+            _configList = SimulatorConfigReader.ReadConfig("cfg/simulator_large_v2.xlsx");
         }
 
         public LargeCrossingControl()
@@ -56,9 +56,9 @@ namespace RailwaySimulator.v2
         /// Hands the base class the layout settings loaded from the spreadsheet; every instance
         /// returns the same list.
         /// </summary>
-        protected override List<SimulatorConfiguration> ConfigDict
+        protected override List<SimulatorConfiguration> ConfigList
         {
-            get { return _configDict; }
+            get { return _configList; }
         }
 
         /// <summary>
