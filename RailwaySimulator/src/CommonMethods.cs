@@ -75,8 +75,8 @@ namespace RailwaySimulator
             {
                 // Water sensors are fields 8 to 13, so dataArray needs at least 16 fields; field
                 // 15 is the supply voltage.
-                double temp = ConvertStringToDouble(dataArray[i + 8]);
-                if (temp < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD || temp > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD)
+                double sensorVoltage = ConvertStringToDouble(dataArray[i + 8]);
+                if (sensorVoltage < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD || sensorVoltage > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD)
                 {
                     errorSensor[i] = i;
                 }
