@@ -6,9 +6,7 @@ namespace RailwaySimulator
     {
         public static string[] ParseRawData(string raw_data)
         {
-            string[] parseDataArray;
-            parseDataArray = raw_data.Trim().Split(',');
-            return parseDataArray;
+            return raw_data.Trim().Split(',');
         }
 
         public static DateTime ConvertStringToDateTime(string date, string time)
@@ -16,13 +14,9 @@ namespace RailwaySimulator
             DateTime parseDateTime = default(DateTime);
             try
             {
-                string[] parseDateArray = new string[3];
-                string date_trim = date.Trim();
-                parseDateArray = date_trim.Split('/');
-                string[] parseTimeArray = new string[3];
+                string[] parseDateArray = date.Trim().Split('/');
 
-                string time_trim = time.Trim();
-                parseTimeArray = time_trim.Split(':');
+                string[] parseTimeArray = time.Trim().Split(':');
 
                 int parseDateDay = Convert.ToInt32(parseDateArray[0]);
                 int parseDateMonth = Convert.ToInt32(parseDateArray[1]);
@@ -57,9 +51,9 @@ namespace RailwaySimulator
             int i = 0;
             foreach (char strChar in strArr)
             {
-                if (strChar.Equals('_'))
+                if (strChar.Equals(CommonInfo.NULL_VALUE_STR))
                 {
-                    arrInt[i] = -1;
+                    arrInt[i] = CommonInfo.NULL_VALUE;
                 }
                 else
                 {
@@ -81,8 +75,8 @@ namespace RailwaySimulator
             {
                 // Water sensors are fields 8 to 13, so dataArray needs at least 16 fields; field
                 // 15 is the supply voltage.
-                double temp = ConvertStringToDouble(dataArray[i + 8]);
-                if (temp < 15 || temp > 1000)
+                double sensorVoltage = ConvertStringToDouble(dataArray[i + 8]);
+                if (sensorVoltage < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD || sensorVoltage > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD)
                 {
                     errorSensor[i] = i;
                 }
@@ -93,7 +87,7 @@ namespace RailwaySimulator
 
             }
             double vol = ConvertStringToDouble(dataArray[15]);
-            if (vol < 22)
+            if (vol < CommonInfo.MIN_SOURCE_VOLTAGE_THRESHOLD)
             {
                 errorSensor[7] = 7;
             }
@@ -111,8 +105,7 @@ namespace RailwaySimulator
         public static double ConvertStringToDouble(string number)
         {
             int parseNumber = Convert.ToInt32(number);
-            double result = parseNumber/10.0;
-            return result;
+            return parseNumber/10.0;
         }
 
         /// <summary>
@@ -122,12 +115,12 @@ namespace RailwaySimulator
         {
             switch (statusOfSystem)
             {
-                case 10:
-                case 11:
-                case 12:
-                case 13:
-                case 14:
-                case 15:
+                case CommonInfo.CAN_CHAN_1_OPEN:
+                case CommonInfo.CAN_CHAN_1_CLOSE:
+                case CommonInfo.CAN_CHAN_1_ERROR:
+                case CommonInfo.CAN_CHAN_2_OPEN:
+                case CommonInfo.CAN_CHAN_2_CLOSE:
+                case CommonInfo.CAN_CHAN_2_ERROR:
                     return true;
                 default:
                     return false;

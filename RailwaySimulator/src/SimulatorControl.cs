@@ -20,7 +20,7 @@ namespace RailwaySimulator
         private StationStatus _stationStatus;
 
 
-        protected abstract List<SimulatorConfiguration> ConfigDict { get; }
+        protected abstract List<SimulatorConfiguration> ConfigList { get; }
 
 
         public SimulatorControl()
@@ -37,7 +37,7 @@ namespace RailwaySimulator
 
                 // Every configured item that defines an "off" state is switched to it.
                 var state = "off";
-                foreach (var config in ConfigDict)
+                foreach (var config in ConfigList)
                 {
                     if (config.States.TryGetValue(state, out var newValue))
                     {
@@ -80,9 +80,9 @@ namespace RailwaySimulator
             var updateDict = _eventReader.ReadStates(rawData);
 
             // Skip if the event happened more than 15 minutes ago
-            if (DateTime.Compare(happenedTime.AddMinutes(15), DateTime.Now) < 0) return;
+            if (DateTime.Compare(happenedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now) < 0) return;
 
-            foreach (var config in ConfigDict)
+            foreach (var config in ConfigList)
             {
                 if (updateDict.TryGetValue(config.ItemName, out var state))
                 {
@@ -148,7 +148,7 @@ namespace RailwaySimulator
             if (matches.Length == 0) return null;
 
             // The search includes nested controls, and the first match wins when names repeat.
-            return matches[0] as Control;
+            return matches[0];
         }
 
         protected abstract Task UpdateStatusLabel(bool isNoConnection);
@@ -159,8 +159,7 @@ namespace RailwaySimulator
             // until done.
             if (control.InvokeRequired)
             {
-                UpdateTextCallback d = new UpdateTextCallback(updateText);
-                control.Invoke(d, new object[] { control, text });
+                control.Invoke(new UpdateTextCallback(updateText), new object[] { control, text });
             }
             else
             {
