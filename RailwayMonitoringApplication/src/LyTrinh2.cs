@@ -293,8 +293,8 @@ namespace RailwayMonitoringApplication
 
         private List<string> CheckBarrierStatusWithTauDen(int statusInt, DateTime happened_time)
         {
-            bool bIsClosed1 = (cc1mo.HasValue && cc1mo.Value == true);
-            bool bIsClosed2 = (cc2mo.HasValue && cc2mo.Value == true);
+            bool bIsOpened1 = (cc1mo.HasValue && cc1mo.Value == true);
+            bool bIsOpened2 = (cc2mo.HasValue && cc2mo.Value == true);
             List<string> listErrors = new List<string>();
 
             if (statusInt == 2 || statusInt == 5)
@@ -312,8 +312,8 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain != 5)
                 {
-                    if (bIsClosed1 == true) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
-                    if (bIsClosed2 == true) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
+                    if (bIsOpened1 == true) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
+                    if (bIsOpened2 == true) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
                 }
             }
 
