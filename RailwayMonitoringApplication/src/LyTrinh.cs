@@ -121,10 +121,9 @@ namespace RailwayMonitoringApplication
         /// <returns></returns>
         public bool IsRepeated(string rawData)
         {
-            bool isRepeated = false;
             string[] tokens = rawData.Trim().Split(',');
             int seqNum = Convert.ToInt32(tokens[0].Trim());
-            isRepeated = currentSeqNum == seqNum;
+            bool isRepeated = currentSeqNum == seqNum;
             if (!isRepeated)
             {
                 currentSeqNum = seqNum;
@@ -148,7 +147,6 @@ namespace RailwayMonitoringApplication
 
             ValueTable section = null;
             IEnumerable<ValueTable> list;
-            ValueTable item;
 
             // Train and barrier event codes go through the status-code path. All other codes read
             // barrier positions from the character field in token 3.
@@ -176,9 +174,8 @@ namespace RailwayMonitoringApplication
 
                 // Trạng thái của rào chắn
                 list = CheckStatusOfBarrier(record, typeOfGetData);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     // With onlyErrors set, only color 2 rows (faults) pass. Without a display
                     // callback, the same color 2 rows are collected into the returned text.
                     if (!onlyErrors || (onlyErrors && item.color == 2))
@@ -208,9 +205,8 @@ namespace RailwayMonitoringApplication
 
                 // Trạng thái của rào chắn
                 list = CheckStatusOfBarrier(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (!onlyErrors || (onlyErrors && item.color == 2))
                     {
                         if (displayFunc != null)
@@ -241,9 +237,8 @@ namespace RailwayMonitoringApplication
             {
                 // Lỗi của chuông và đèn
                 list = CheckErrorLoad(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -257,9 +252,8 @@ namespace RailwayMonitoringApplication
             {
                 // Lỗi của cảm biến
                 list = CheckErrorSensor(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -278,9 +272,8 @@ namespace RailwayMonitoringApplication
 
                 // Kiểm tra hoạt động cảm biến
                 list = CheckErrorSensorActive(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -1041,8 +1034,7 @@ namespace RailwayMonitoringApplication
             // The value is sent as an integer count of tenths. For example, "235" gives 23.5. A
             // decimal point or an empty token throws FormatException.
             int n = Convert.ToInt32(number);
-            double v = (double)n / 10;
-            return v;
+            return (double)n / 10;
         }
         #endregion
 
