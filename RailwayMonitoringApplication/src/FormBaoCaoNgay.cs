@@ -258,8 +258,7 @@ namespace RailwayMonitoringApplication
             {
                 // One raw record can yield several events; each becomes its own row sharing the
                 // record's station name, date and time.
-                var result = _eventReader.ReadEvents(event_obj.raw_data, event_obj.happened_time);
-                foreach (var ev in result)
+                foreach (var ev in _eventReader.ReadEvents(event_obj.raw_data, event_obj.happened_time))
                 {
                     // Null entries in the reader's result are skipped rather than producing empty
                     // rows.

@@ -83,21 +83,15 @@ namespace RailwayMonitoringApplication
         /// </summary>
         private bool IsHistory(ref report_value newRecord)
         {
-            bool check = false;
-
-            check = DateTime.Compare(newRecord.happened_time.AddMinutes(15), DateTime.Now) < 0;
-
-            return check;
+            return DateTime.Compare(newRecord.happened_time.AddMinutes(15), DateTime.Now) < 0;
         }
 
         private bool IsRepeated(ref report_value newRecord)
         {
-            bool check = false;
-
             // Field 0 is the sequence number. Any different value replaces the stored one.
             string[] mystatusarrayInt = newRecord.raw_data.Trim().Split(',');
             int valueid = Convert.ToInt32(mystatusarrayInt[0].Trim());
-            check = (currentSeqNum == valueid);
+            bool check = (currentSeqNum == valueid);
             if (check == false) { currentSeqNum = valueid; }
 
             return check;
@@ -105,11 +99,9 @@ namespace RailwayMonitoringApplication
 
         private bool IsRepeated(string rawData)
         {
-            bool check = false;
-
             string[] mystatusarrayInt = rawData.Trim().Split(',');
             int valueid = Convert.ToInt32(mystatusarrayInt[0].Trim());
-            check = (currentSeqNum == valueid);
+            bool check = (currentSeqNum == valueid);
             if (check == false) { currentSeqNum = valueid; }
 
             return check;
