@@ -137,7 +137,7 @@ namespace RailwayMonitoringApplication
 
         private async Task LoadData(int stationId, DateTime startTime, DateTime endTime, CancellationToken cancellationToken = default(CancellationToken))
         {
-            var tmpList = new List<ValueReportGetModel[]>();
+            var pages = new List<ValueReportGetModel[]>();
             int pageNumber = 1;
             int pageSize = 600;
             while (true)
@@ -156,7 +156,7 @@ namespace RailwayMonitoringApplication
                 if (reportData.pageCount == 0 || reportData.data == null || reportData.pagination == null)
                     break;
 
-                tmpList.Add(reportData.data);
+                pages.Add(reportData.data);
                 // A non-empty NextUrl is the only signal that another page exists; the URL itself
                 // is not followed, only the page number is advanced.
                 if (!string.IsNullOrEmpty(reportData.pagination.NextUrl))
@@ -168,7 +168,7 @@ namespace RailwayMonitoringApplication
             }
             // Pages are flattened in fetch order, so rows keep the server's order across page
             // boundaries.
-            CreateEventsTable(tmpList.SelectMany(x => x));
+            CreateEventsTable(pages.SelectMany(x => x));
         }
 
         /// <summary>
