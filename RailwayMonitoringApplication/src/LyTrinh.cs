@@ -1012,21 +1012,21 @@ namespace RailwayMonitoringApplication
             // Maps each character to one value: '_' becomes -1 and a digit becomes that digit. For
             // example, "1_0" gives {1, -1, 0}. Any other character makes Convert.ToInt32 throw.
             // The array is as long as the text, so callers that index past it throw.
-            int[] sensor = new int[strArr.Length];
+            int[] values = new int[strArr.Length];
             int i = 0;
             foreach (char c in strArr) // từ 4 trạng thái chung (trạng thái, chuông/đèn, cần chắn, cảm biến) chuyển thành mảng giá trị
             {
                 if (c.Equals('_'))
                 {
-                    sensor[i] = -1;
+                    values[i] = -1;
                 }
                 else
                 {
-                    sensor[i] = Convert.ToInt32(c.ToString());
+                    values[i] = Convert.ToInt32(c.ToString());
                 }
                 i++;
             }
-            return sensor;
+            return values;
         }
 
         private double ConvertStringToDouble(string number)
@@ -1129,12 +1129,12 @@ namespace RailwayMonitoringApplication
                 allValues.Add(valueCurrentPage.data);
                 url = valueCurrentPage.pagination.NextUrl;
             }
-            List<report_value> listTemp = allValues.SelectMany(x => x).ToList();
+            List<report_value> history = allValues.SelectMany(x => x).ToList();
             // Walks from the last row back, so the most recent arrival, passing or restore is
             // taken, assuming the server returns rows in time order.
-            for (int i = listTemp.Count - 1; i >= 0; i--)
+            for (int i = history.Count - 1; i >= 0; i--)
             {
-                string[] tokens = listTemp[i].raw_data.Trim().Split(',');
+                string[] tokens = history[i].raw_data.Trim().Split(',');
                 int statusInt = Convert.ToInt32(tokens[1].Trim());
                 if (statusInt == 7)
                 {
@@ -1153,7 +1153,7 @@ namespace RailwayMonitoringApplication
                     {
                         statusOfTrain = 3;//tàu đi qua
                     }
-                    startTime = listTemp[i].happened_time;
+                    startTime = history[i].happened_time;
                     break;
                 }
             }
