@@ -42,7 +42,7 @@ namespace RailwayMonitoringApplication
 
             table.DefaultCell.Padding = 3;
             table.WidthPercentage = 100;
-            table.HorizontalAlignment = (int)iTextSharp.text.Element.ALIGN_LEFT;
+            table.HorizontalAlignment = iTextSharp.text.Element.ALIGN_LEFT;
             table.DefaultCell.BorderWidth = 1;
 
             foreach (DataGridViewColumn column in dataGridView1.Columns)
