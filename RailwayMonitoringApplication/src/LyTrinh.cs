@@ -885,7 +885,7 @@ namespace RailwayMonitoringApplication
             for (int i = 0; i < 6; i++)
             {
                 double value = ConvertStringToDouble(tokens[8 + i]);
-                if ((value < 15d) || (value > 1000d))
+                if ((value < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD) || (value > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD))
                 {
                     if (!errorSensorBool[i])
                     {
@@ -918,7 +918,7 @@ namespace RailwayMonitoringApplication
             double value = ConvertStringToDouble(tokens[15]);
             string message;
 
-            if (value < 22d)
+            if (value < CommonInfo.MIN_SOURCE_VOLTAGE_THRESHOLD)
             {
                 if (!matmotchieu)
                 {

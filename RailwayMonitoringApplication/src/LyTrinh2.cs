@@ -304,8 +304,8 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain != 5)
                 {
-                    if (bIsOpened1 == true) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
-                    if (bIsOpened2 == true) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
+                    if (bIsOpened1 == true) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
+                    if (bIsOpened2 == true) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
                 }
             }
 
@@ -324,8 +324,8 @@ namespace RailwayMonitoringApplication
             {
                 double sec = (happened_time - startTime).TotalSeconds;
 
-                if (bIsOpened1 == false) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái mở"); }
-                if (bIsOpened2 == false) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái mở"); }
+                if (bIsOpened1 == false) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 1 mất trạng thái mở"); }
+                if (bIsOpened2 == false) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 2 mất trạng thái mở"); }
             }
 
             return listErrors;
@@ -353,7 +353,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 1)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 2 mất trạng thái đóng";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 2 mất trạng thái đóng";
                 }
                 cc2cotinhieu = true;
                 cc2mo = false;
@@ -370,7 +370,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 3)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 2 mất trạng thái mở";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 2 mất trạng thái mở";
                 }
 
                 cc2cotinhieu = true;
@@ -401,7 +401,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 1)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 1 mất trạng thái đóng";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 1 mất trạng thái đóng";
                 }
 
                 cc1cotinhieu = true;
@@ -418,7 +418,7 @@ namespace RailwayMonitoringApplication
                 double sec = (happened_time - startTime).TotalSeconds;
                 if (statusOfTrain == 3)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 1 mất trạng thái mở";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 1 mất trạng thái mở";
                 }
 
                 cc1cotinhieu = true;
