@@ -1092,12 +1092,12 @@ namespace RailwayMonitoringApplication
             {
                 // Asks for data from the day before the received time, starting after value id 0.
                 case 0://lấy giá trị ngày đầu
-                    url = string.Format("/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}",
+                    url = string.Format(CommonInfo.PATH_GETDATA,
                                         id, receivedTime.AddDays(-1).Date.ToString("yyyy-MM-dd"), 0);
                     break;
                 // Covers the day before the happened time up to that day, 600 rows per page.
                 case 1://lấy giá trị của ngày cuối
-                    url = string.Format("/api/Values/GetReportData?stationId={0}&pageNum={1}&pageSize={2}&startTime={3}&endTime={4}",
+                    url = string.Format(CommonInfo.PATH_GETREPORTDATA,
                                     id, 1, 600, happenedTime.AddDays(-1).Date.ToString("yyyy-MM-dd"), happenedTime.Date.ToString("yyyy-MM-dd"));
                     break;
                 case 2:
@@ -1105,7 +1105,7 @@ namespace RailwayMonitoringApplication
                     // gives the first day of M-1 as the start and the first day of M as the end.
                     var firstDateOfPreviousMonth = new DateTime(happenedTime.AddMonths(-1).Date.Year, happenedTime.AddMonths(-1).Date.Month, 1);
                     var lastDateOfPreviousMonth = firstDateOfPreviousMonth.AddMonths(1);
-                    url = string.Format("/api/Values/GetReportData?stationId={0}&pageNum={1}&pageSize={2}&startTime={3}&endTime={4}",
+                    url = string.Format(CommonInfo.PATH_GETREPORTDATA,
                                     id, 1, 600, firstDateOfPreviousMonth.ToString("yyyy-MM-dd"), lastDateOfPreviousMonth.ToString("yyyy-MM-dd"));
                     break;
 

@@ -517,7 +517,7 @@ namespace RailwayMonitoringApplication
 
             switch (typeOfGetData)
             {
-                case 0: url = string.Format(CommonInfo.HOST_ADDRESS + "/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}", station_id, date.ToString("yyyy-MM-dd"), 0); break;
+                case 0: url = string.Format(CommonInfo.HOST_ADDRESS + CommonInfo.PATH_GETDATA, station_id, date.ToString("yyyy-MM-dd"), 0); break;
                 default: break;
             }
 
