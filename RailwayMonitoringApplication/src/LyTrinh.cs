@@ -634,7 +634,7 @@ namespace RailwayMonitoringApplication
             int[] barrier = ConvertStringToIntArray(tokens[3].Trim()); // 8 values for 8 barriers
             string message = "";
 
-            if (barrier[3] != -1) // Chắn 2 đóng
+            if (barrier[3] != CommonInfo.NULL_VALUE) // Chắn 2 đóng
             {
                 if (!cc2cotinhieu || !cc2mo.HasValue || cc2mo.Value)
                 {
@@ -646,7 +646,7 @@ namespace RailwayMonitoringApplication
                 cc2mo = false;
             }
 
-            if (barrier[4] != -1) // Chắn 2 mở
+            if (barrier[4] != CommonInfo.NULL_VALUE) // Chắn 2 mở
             {
                 if (!cc2cotinhieu || !cc2mo.HasValue || !cc2mo.Value)
                 {
@@ -659,7 +659,7 @@ namespace RailwayMonitoringApplication
             }
 
             // Neither position reported means the barrier is treated as obstructed.
-            if (barrier[3] == -1 && barrier[4] == -1) // Chắn 2 trở ngại
+            if (barrier[3] == CommonInfo.NULL_VALUE && barrier[4] == CommonInfo.NULL_VALUE) // Chắn 2 trở ngại
             {
                 if (!cc2cotinhieu || cc2mo.HasValue)
                 {
@@ -671,7 +671,7 @@ namespace RailwayMonitoringApplication
                 cc2mo = null;
             }
 
-            if (barrier[5] != -1) // Chắn 1 đóng
+            if (barrier[5] != CommonInfo.NULL_VALUE) // Chắn 1 đóng
             {
                 if (!cc1cotinhieu || !cc1mo.HasValue || cc1mo.Value)
                 {
@@ -683,7 +683,7 @@ namespace RailwayMonitoringApplication
                 cc1mo = false;
             }
 
-            if (barrier[6] != -1) // Chắn 1 mở
+            if (barrier[6] != CommonInfo.NULL_VALUE) // Chắn 1 mở
             {
                 if (!cc1cotinhieu || !cc1mo.HasValue || !cc1mo.Value)
                 {
@@ -695,7 +695,7 @@ namespace RailwayMonitoringApplication
                 cc1mo = true;
             }
 
-            if (barrier[5] == -1 && barrier[6] == -1) // Chắn 1 trở ngại
+            if (barrier[5] == CommonInfo.NULL_VALUE && barrier[6] == CommonInfo.NULL_VALUE) // Chắn 1 trở ngại
             {
                 if (!cc1cotinhieu || cc1mo.HasValue)
                 {
@@ -720,7 +720,7 @@ namespace RailwayMonitoringApplication
 
             // A fault row (color 2) is emitted only on the change from good to faulty, and a
             // recovery row (color 3) only on the change back.
-            if (errorLoad[0] != -1) // Chuông 1
+            if (errorLoad[0] != CommonInfo.NULL_VALUE) // Chuông 1
             {
                 if (!errorLoadBool[0])
                 {
@@ -739,7 +739,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[1] != -1) // Chuông 2
+            if (errorLoad[1] != CommonInfo.NULL_VALUE) // Chuông 2
             {
                 if (!errorLoadBool[1])
                 {
@@ -758,7 +758,7 @@ namespace RailwayMonitoringApplication
                 }
             }
             
-            if (errorLoad[2] != -1) // Đèn đỏ 1
+            if (errorLoad[2] != CommonInfo.NULL_VALUE) // Đèn đỏ 1
             {
                 if (!errorLoadBool[2])
                 {
@@ -777,7 +777,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[3] != -1) // Đèn đỏ 2
+            if (errorLoad[3] != CommonInfo.NULL_VALUE) // Đèn đỏ 2
             {
                 if (!errorLoadBool[3])
                 {
@@ -796,7 +796,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[4] != -1) // Đèn đỏ 3
+            if (errorLoad[4] != CommonInfo.NULL_VALUE) // Đèn đỏ 3
             {
                 if (!errorLoadBool[4])
                 {
@@ -815,7 +815,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[5] != -1) // Đèn đỏ 4
+            if (errorLoad[5] != CommonInfo.NULL_VALUE) // Đèn đỏ 4
             {
                 if (!errorLoadBool[5])
                 {
@@ -834,7 +834,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[6] != -1) // Đèn vàng 1
+            if (errorLoad[6] != CommonInfo.NULL_VALUE) // Đèn vàng 1
             {
                 if (!errorLoadBool[6])
                 {
@@ -853,7 +853,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[7] != -1) // Đèn vàng 2
+            if (errorLoad[7] != CommonInfo.NULL_VALUE) // Đèn vàng 2
             {
                 if (!errorLoadBool[7])
                 {
@@ -950,7 +950,7 @@ namespace RailwayMonitoringApplication
 
             // Index 7 of the barrier field carries AC presence, and '_' means the 220 V supply is
             // lost.
-            if (barrier[7] == -1)
+            if (barrier[7] == CommonInfo.NULL_VALUE)
             {
                 if (!matxoaychieu)
                 {
@@ -982,7 +982,7 @@ namespace RailwayMonitoringApplication
 
             for (int i = 0; i < 6; i++)
             {
-                if (active[i] != -1)
+                if (active[i] != CommonInfo.NULL_VALUE)
                 {
                     if (!errorSensorActiveBool[i])
                     {
@@ -1016,9 +1016,9 @@ namespace RailwayMonitoringApplication
             int i = 0;
             foreach (char c in strArr) // từ 4 trạng thái chung (trạng thái, chuông/đèn, cần chắn, cảm biến) chuyển thành mảng giá trị
             {
-                if (c.Equals('_'))
+                if (c.Equals(CommonInfo.NULL_VALUE_STR))
                 {
-                    values[i] = -1;
+                    values[i] = CommonInfo.NULL_VALUE;
                 }
                 else
                 {

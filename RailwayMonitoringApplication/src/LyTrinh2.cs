@@ -443,17 +443,17 @@ namespace RailwayMonitoringApplication
             List<string> returnList = new List<string>();
             // When both index 3 and index 4 are set, index 4 wins because it is applied last. The
             // same holds for indexes 5 and 6.
-            if (statusOfCCTD[3] != -1)
+            if (statusOfCCTD[3] != CommonInfo.NULL_VALUE)
             {
                 cc2cotinhieu = true;
                 cc2mo = false;
             }
-            if (statusOfCCTD[4] != -1)
+            if (statusOfCCTD[4] != CommonInfo.NULL_VALUE)
             {
                 cc2cotinhieu = true;
                 cc2mo = true;
             }
-            if (statusOfCCTD[3] == -1 && statusOfCCTD[4] == -1)
+            if (statusOfCCTD[3] == CommonInfo.NULL_VALUE && statusOfCCTD[4] == CommonInfo.NULL_VALUE)
             {
                 if (cc2cotinhieu == false || cc2mo.HasValue)
                 {
@@ -463,17 +463,17 @@ namespace RailwayMonitoringApplication
                 cc2mo = null;
             }
 
-            if (statusOfCCTD[5] != -1)
+            if (statusOfCCTD[5] != CommonInfo.NULL_VALUE)
             {
                 cc1cotinhieu = true;
                 cc1mo = false;
             }
-            if (statusOfCCTD[6] != -1)
+            if (statusOfCCTD[6] != CommonInfo.NULL_VALUE)
             {
                 cc1cotinhieu = true;
                 cc1mo = true;
             }
-            if (statusOfCCTD[5] == -1 && statusOfCCTD[6] == -1)
+            if (statusOfCCTD[5] == CommonInfo.NULL_VALUE && statusOfCCTD[6] == CommonInfo.NULL_VALUE)
             {
                 if (cc1cotinhieu == false || cc1mo.HasValue)
                 {
@@ -496,8 +496,8 @@ namespace RailwayMonitoringApplication
             int count = 0;
             foreach (char ch in strArr)
             {
-                if (ch.Equals('_'))
-                    intArr[count] = -1;
+                if (ch.Equals(CommonInfo.NULL_VALUE_STR))
+                    intArr[count] = CommonInfo.NULL_VALUE;
                 else
                     intArr[count] = Convert.ToInt32(ch.ToString());
                 count++;
