@@ -121,10 +121,9 @@ namespace RailwayMonitoringApplication
         /// <returns></returns>
         public bool IsRepeated(string rawData)
         {
-            bool isRepeated = false;
             string[] tokens = rawData.Trim().Split(',');
             int seqNum = Convert.ToInt32(tokens[0].Trim());
-            isRepeated = currentSeqNum == seqNum;
+            bool isRepeated = currentSeqNum == seqNum;
             if (!isRepeated)
             {
                 currentSeqNum = seqNum;
@@ -148,7 +147,6 @@ namespace RailwayMonitoringApplication
 
             ValueTable section = null;
             IEnumerable<ValueTable> list;
-            ValueTable item;
 
             // Train and barrier event codes go through the status-code path. All other codes read
             // barrier positions from the character field in token 3.
@@ -176,9 +174,8 @@ namespace RailwayMonitoringApplication
 
                 // Trạng thái của rào chắn
                 list = CheckStatusOfBarrier(record, typeOfGetData);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     // With onlyErrors set, only color 2 rows (faults) pass. Without a display
                     // callback, the same color 2 rows are collected into the returned text.
                     if (!onlyErrors || (onlyErrors && item.color == 2))
@@ -208,9 +205,8 @@ namespace RailwayMonitoringApplication
 
                 // Trạng thái của rào chắn
                 list = CheckStatusOfBarrier(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (!onlyErrors || (onlyErrors && item.color == 2))
                     {
                         if (displayFunc != null)
@@ -241,9 +237,8 @@ namespace RailwayMonitoringApplication
             {
                 // Lỗi của chuông và đèn
                 list = CheckErrorLoad(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -257,9 +252,8 @@ namespace RailwayMonitoringApplication
             {
                 // Lỗi của cảm biến
                 list = CheckErrorSensor(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -278,9 +272,8 @@ namespace RailwayMonitoringApplication
 
                 // Kiểm tra hoạt động cảm biến
                 list = CheckErrorSensorActive(record);
-                foreach (var elem in list)
+                foreach (var item in list)
                 {
-                    item = elem;
                     if (displayFunc != null)
                     {
                         displayFunc(item);
@@ -641,7 +634,7 @@ namespace RailwayMonitoringApplication
             int[] barrier = ConvertStringToIntArray(tokens[3].Trim()); // 8 values for 8 barriers
             string message = "";
 
-            if (barrier[3] != -1) // Chắn 2 đóng
+            if (barrier[3] != CommonInfo.NULL_VALUE) // Chắn 2 đóng
             {
                 if (!cc2cotinhieu || !cc2mo.HasValue || cc2mo.Value)
                 {
@@ -653,7 +646,7 @@ namespace RailwayMonitoringApplication
                 cc2mo = false;
             }
 
-            if (barrier[4] != -1) // Chắn 2 mở
+            if (barrier[4] != CommonInfo.NULL_VALUE) // Chắn 2 mở
             {
                 if (!cc2cotinhieu || !cc2mo.HasValue || !cc2mo.Value)
                 {
@@ -666,7 +659,7 @@ namespace RailwayMonitoringApplication
             }
 
             // Neither position reported means the barrier is treated as obstructed.
-            if (barrier[3] == -1 && barrier[4] == -1) // Chắn 2 trở ngại
+            if (barrier[3] == CommonInfo.NULL_VALUE && barrier[4] == CommonInfo.NULL_VALUE) // Chắn 2 trở ngại
             {
                 if (!cc2cotinhieu || cc2mo.HasValue)
                 {
@@ -678,7 +671,7 @@ namespace RailwayMonitoringApplication
                 cc2mo = null;
             }
 
-            if (barrier[5] != -1) // Chắn 1 đóng
+            if (barrier[5] != CommonInfo.NULL_VALUE) // Chắn 1 đóng
             {
                 if (!cc1cotinhieu || !cc1mo.HasValue || cc1mo.Value)
                 {
@@ -690,7 +683,7 @@ namespace RailwayMonitoringApplication
                 cc1mo = false;
             }
 
-            if (barrier[6] != -1) // Chắn 1 mở
+            if (barrier[6] != CommonInfo.NULL_VALUE) // Chắn 1 mở
             {
                 if (!cc1cotinhieu || !cc1mo.HasValue || !cc1mo.Value)
                 {
@@ -702,7 +695,7 @@ namespace RailwayMonitoringApplication
                 cc1mo = true;
             }
 
-            if (barrier[5] == -1 && barrier[6] == -1) // Chắn 1 trở ngại
+            if (barrier[5] == CommonInfo.NULL_VALUE && barrier[6] == CommonInfo.NULL_VALUE) // Chắn 1 trở ngại
             {
                 if (!cc1cotinhieu || cc1mo.HasValue)
                 {
@@ -727,7 +720,7 @@ namespace RailwayMonitoringApplication
 
             // A fault row (color 2) is emitted only on the change from good to faulty, and a
             // recovery row (color 3) only on the change back.
-            if (errorLoad[0] != -1) // Chuông 1
+            if (errorLoad[0] != CommonInfo.NULL_VALUE) // Chuông 1
             {
                 if (!errorLoadBool[0])
                 {
@@ -746,7 +739,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[1] != -1) // Chuông 2
+            if (errorLoad[1] != CommonInfo.NULL_VALUE) // Chuông 2
             {
                 if (!errorLoadBool[1])
                 {
@@ -765,7 +758,7 @@ namespace RailwayMonitoringApplication
                 }
             }
             
-            if (errorLoad[2] != -1) // Đèn đỏ 1
+            if (errorLoad[2] != CommonInfo.NULL_VALUE) // Đèn đỏ 1
             {
                 if (!errorLoadBool[2])
                 {
@@ -784,7 +777,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[3] != -1) // Đèn đỏ 2
+            if (errorLoad[3] != CommonInfo.NULL_VALUE) // Đèn đỏ 2
             {
                 if (!errorLoadBool[3])
                 {
@@ -803,7 +796,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[4] != -1) // Đèn đỏ 3
+            if (errorLoad[4] != CommonInfo.NULL_VALUE) // Đèn đỏ 3
             {
                 if (!errorLoadBool[4])
                 {
@@ -822,7 +815,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[5] != -1) // Đèn đỏ 4
+            if (errorLoad[5] != CommonInfo.NULL_VALUE) // Đèn đỏ 4
             {
                 if (!errorLoadBool[5])
                 {
@@ -841,7 +834,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[6] != -1) // Đèn vàng 1
+            if (errorLoad[6] != CommonInfo.NULL_VALUE) // Đèn vàng 1
             {
                 if (!errorLoadBool[6])
                 {
@@ -860,7 +853,7 @@ namespace RailwayMonitoringApplication
                 }
             }
 
-            if (errorLoad[7] != -1) // Đèn vàng 2
+            if (errorLoad[7] != CommonInfo.NULL_VALUE) // Đèn vàng 2
             {
                 if (!errorLoadBool[7])
                 {
@@ -892,7 +885,7 @@ namespace RailwayMonitoringApplication
             for (int i = 0; i < 6; i++)
             {
                 double value = ConvertStringToDouble(tokens[8 + i]);
-                if ((value < 15d) || (value > 1000d))
+                if ((value < CommonInfo.MIN_SENSOR_VOLTAGE_THRESHOLD) || (value > CommonInfo.MAX_SENSOR_VOLTAGE_THRESHOLD))
                 {
                     if (!errorSensorBool[i])
                     {
@@ -925,7 +918,7 @@ namespace RailwayMonitoringApplication
             double value = ConvertStringToDouble(tokens[15]);
             string message;
 
-            if (value < 22d)
+            if (value < CommonInfo.MIN_SOURCE_VOLTAGE_THRESHOLD)
             {
                 if (!matmotchieu)
                 {
@@ -957,7 +950,7 @@ namespace RailwayMonitoringApplication
 
             // Index 7 of the barrier field carries AC presence, and '_' means the 220 V supply is
             // lost.
-            if (barrier[7] == -1)
+            if (barrier[7] == CommonInfo.NULL_VALUE)
             {
                 if (!matxoaychieu)
                 {
@@ -989,7 +982,7 @@ namespace RailwayMonitoringApplication
 
             for (int i = 0; i < 6; i++)
             {
-                if (active[i] != -1)
+                if (active[i] != CommonInfo.NULL_VALUE)
                 {
                     if (!errorSensorActiveBool[i])
                     {
@@ -1019,21 +1012,21 @@ namespace RailwayMonitoringApplication
             // Maps each character to one value: '_' becomes -1 and a digit becomes that digit. For
             // example, "1_0" gives {1, -1, 0}. Any other character makes Convert.ToInt32 throw.
             // The array is as long as the text, so callers that index past it throw.
-            int[] sensor = new int[strArr.Length];
+            int[] values = new int[strArr.Length];
             int i = 0;
             foreach (char c in strArr) // từ 4 trạng thái chung (trạng thái, chuông/đèn, cần chắn, cảm biến) chuyển thành mảng giá trị
             {
-                if (c.Equals('_'))
+                if (c.Equals(CommonInfo.NULL_VALUE_STR))
                 {
-                    sensor[i] = -1;
+                    values[i] = CommonInfo.NULL_VALUE;
                 }
                 else
                 {
-                    sensor[i] = Convert.ToInt32(c.ToString());
+                    values[i] = Convert.ToInt32(c.ToString());
                 }
                 i++;
             }
-            return sensor;
+            return values;
         }
 
         private double ConvertStringToDouble(string number)
@@ -1041,8 +1034,7 @@ namespace RailwayMonitoringApplication
             // The value is sent as an integer count of tenths. For example, "235" gives 23.5. A
             // decimal point or an empty token throws FormatException.
             int n = Convert.ToInt32(number);
-            double v = (double)n / 10;
-            return v;
+            return (double)n / 10;
         }
         #endregion
 
@@ -1100,12 +1092,12 @@ namespace RailwayMonitoringApplication
             {
                 // Asks for data from the day before the received time, starting after value id 0.
                 case 0://lấy giá trị ngày đầu
-                    url = string.Format("/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}",
+                    url = string.Format(CommonInfo.PATH_GETDATA,
                                         id, receivedTime.AddDays(-1).Date.ToString("yyyy-MM-dd"), 0);
                     break;
                 // Covers the day before the happened time up to that day, 600 rows per page.
                 case 1://lấy giá trị của ngày cuối
-                    url = string.Format("/api/Values/GetReportData?stationId={0}&pageNum={1}&pageSize={2}&startTime={3}&endTime={4}",
+                    url = string.Format(CommonInfo.PATH_GETREPORTDATA,
                                     id, 1, 600, happenedTime.AddDays(-1).Date.ToString("yyyy-MM-dd"), happenedTime.Date.ToString("yyyy-MM-dd"));
                     break;
                 case 2:
@@ -1113,7 +1105,7 @@ namespace RailwayMonitoringApplication
                     // gives the first day of M-1 as the start and the first day of M as the end.
                     var firstDateOfPreviousMonth = new DateTime(happenedTime.AddMonths(-1).Date.Year, happenedTime.AddMonths(-1).Date.Month, 1);
                     var lastDateOfPreviousMonth = firstDateOfPreviousMonth.AddMonths(1);
-                    url = string.Format("/api/Values/GetReportData?stationId={0}&pageNum={1}&pageSize={2}&startTime={3}&endTime={4}",
+                    url = string.Format(CommonInfo.PATH_GETREPORTDATA,
                                     id, 1, 600, firstDateOfPreviousMonth.ToString("yyyy-MM-dd"), lastDateOfPreviousMonth.ToString("yyyy-MM-dd"));
                     break;
 
@@ -1137,12 +1129,12 @@ namespace RailwayMonitoringApplication
                 allValues.Add(valueCurrentPage.data);
                 url = valueCurrentPage.pagination.NextUrl;
             }
-            List<report_value> listTemp = allValues.SelectMany(x => x).ToList();
+            List<report_value> history = allValues.SelectMany(x => x).ToList();
             // Walks from the last row back, so the most recent arrival, passing or restore is
             // taken, assuming the server returns rows in time order.
-            for (int i = listTemp.Count - 1; i >= 0; i--)
+            for (int i = history.Count - 1; i >= 0; i--)
             {
-                string[] tokens = listTemp[i].raw_data.Trim().Split(',');
+                string[] tokens = history[i].raw_data.Trim().Split(',');
                 int statusInt = Convert.ToInt32(tokens[1].Trim());
                 if (statusInt == 7)
                 {
@@ -1161,7 +1153,7 @@ namespace RailwayMonitoringApplication
                     {
                         statusOfTrain = 3;//tàu đi qua
                     }
-                    startTime = listTemp[i].happened_time;
+                    startTime = history[i].happened_time;
                     break;
                 }
             }

@@ -83,21 +83,15 @@ namespace RailwayMonitoringApplication
         /// </summary>
         private bool IsHistory(ref report_value newRecord)
         {
-            bool check = false;
-
-            check = DateTime.Compare(newRecord.happened_time.AddMinutes(15), DateTime.Now) < 0;
-
-            return check;
+            return DateTime.Compare(newRecord.happened_time.AddMinutes(15), DateTime.Now) < 0;
         }
 
         private bool IsRepeated(ref report_value newRecord)
         {
-            bool check = false;
-
             // Field 0 is the sequence number. Any different value replaces the stored one.
             string[] mystatusarrayInt = newRecord.raw_data.Trim().Split(',');
             int valueid = Convert.ToInt32(mystatusarrayInt[0].Trim());
-            check = (currentSeqNum == valueid);
+            bool check = (currentSeqNum == valueid);
             if (check == false) { currentSeqNum = valueid; }
 
             return check;
@@ -105,11 +99,9 @@ namespace RailwayMonitoringApplication
 
         private bool IsRepeated(string rawData)
         {
-            bool check = false;
-
             string[] mystatusarrayInt = rawData.Trim().Split(',');
             int valueid = Convert.ToInt32(mystatusarrayInt[0].Trim());
-            check = (currentSeqNum == valueid);
+            bool check = (currentSeqNum == valueid);
             if (check == false) { currentSeqNum = valueid; }
 
             return check;
@@ -293,8 +285,8 @@ namespace RailwayMonitoringApplication
 
         private List<string> CheckBarrierStatusWithTauDen(int statusInt, DateTime happened_time)
         {
-            bool bIsClosed1 = (cc1mo.HasValue && cc1mo.Value == true);
-            bool bIsClosed2 = (cc2mo.HasValue && cc2mo.Value == true);
+            bool bIsOpened1 = (cc1mo.HasValue && cc1mo.Value == true);
+            bool bIsOpened2 = (cc2mo.HasValue && cc2mo.Value == true);
             List<string> listErrors = new List<string>();
 
             if (statusInt == 2 || statusInt == 5)
@@ -312,8 +304,8 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain != 5)
                 {
-                    if (bIsClosed1 == true) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
-                    if (bIsClosed2 == true) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
+                    if (bIsOpened1 == true) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 1 mất trạng thái đóng"); }
+                    if (bIsOpened2 == true) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 2 mất trạng thái đóng"); }
                 }
             }
 
@@ -332,8 +324,8 @@ namespace RailwayMonitoringApplication
             {
                 double sec = (happened_time - startTime).TotalSeconds;
 
-                if (bIsOpened1 == false) { if (sec > 50) listErrors.Add("Cần chắn 1 mất trạng thái mở"); }
-                if (bIsOpened2 == false) { if (sec > 50) listErrors.Add("Cần chắn 2 mất trạng thái mở"); }
+                if (bIsOpened1 == false) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 1 mất trạng thái mở"); }
+                if (bIsOpened2 == false) { if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) listErrors.Add("Cần chắn 2 mất trạng thái mở"); }
             }
 
             return listErrors;
@@ -361,7 +353,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 1)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 2 mất trạng thái đóng";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 2 mất trạng thái đóng";
                 }
                 cc2cotinhieu = true;
                 cc2mo = false;
@@ -378,7 +370,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 3)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 2 mất trạng thái mở";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 2 mất trạng thái mở";
                 }
 
                 cc2cotinhieu = true;
@@ -409,7 +401,7 @@ namespace RailwayMonitoringApplication
 
                 if (statusOfTrain == 1)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 1 mất trạng thái đóng";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 1 mất trạng thái đóng";
                 }
 
                 cc1cotinhieu = true;
@@ -426,7 +418,7 @@ namespace RailwayMonitoringApplication
                 double sec = (happened_time - startTime).TotalSeconds;
                 if (statusOfTrain == 3)
                 {
-                    if (sec > 50) returnMessage = "Cần chắn 1 mất trạng thái mở";
+                    if (sec > CommonInfo.MAX_TIME_TO_CHANGE_CCTD_STATUS) returnMessage = "Cần chắn 1 mất trạng thái mở";
                 }
 
                 cc1cotinhieu = true;
@@ -451,17 +443,17 @@ namespace RailwayMonitoringApplication
             List<string> returnList = new List<string>();
             // When both index 3 and index 4 are set, index 4 wins because it is applied last. The
             // same holds for indexes 5 and 6.
-            if (statusOfCCTD[3] != -1)
+            if (statusOfCCTD[3] != CommonInfo.NULL_VALUE)
             {
                 cc2cotinhieu = true;
                 cc2mo = false;
             }
-            if (statusOfCCTD[4] != -1)
+            if (statusOfCCTD[4] != CommonInfo.NULL_VALUE)
             {
                 cc2cotinhieu = true;
                 cc2mo = true;
             }
-            if (statusOfCCTD[3] == -1 && statusOfCCTD[4] == -1)
+            if (statusOfCCTD[3] == CommonInfo.NULL_VALUE && statusOfCCTD[4] == CommonInfo.NULL_VALUE)
             {
                 if (cc2cotinhieu == false || cc2mo.HasValue)
                 {
@@ -471,17 +463,17 @@ namespace RailwayMonitoringApplication
                 cc2mo = null;
             }
 
-            if (statusOfCCTD[5] != -1)
+            if (statusOfCCTD[5] != CommonInfo.NULL_VALUE)
             {
                 cc1cotinhieu = true;
                 cc1mo = false;
             }
-            if (statusOfCCTD[6] != -1)
+            if (statusOfCCTD[6] != CommonInfo.NULL_VALUE)
             {
                 cc1cotinhieu = true;
                 cc1mo = true;
             }
-            if (statusOfCCTD[5] == -1 && statusOfCCTD[6] == -1)
+            if (statusOfCCTD[5] == CommonInfo.NULL_VALUE && statusOfCCTD[6] == CommonInfo.NULL_VALUE)
             {
                 if (cc1cotinhieu == false || cc1mo.HasValue)
                 {
@@ -504,8 +496,8 @@ namespace RailwayMonitoringApplication
             int count = 0;
             foreach (char ch in strArr)
             {
-                if (ch.Equals('_'))
-                    intArr[count] = -1;
+                if (ch.Equals(CommonInfo.NULL_VALUE_STR))
+                    intArr[count] = CommonInfo.NULL_VALUE;
                 else
                     intArr[count] = Convert.ToInt32(ch.ToString());
                 count++;
@@ -525,7 +517,7 @@ namespace RailwayMonitoringApplication
 
             switch (typeOfGetData)
             {
-                case 0: url = string.Format(CommonInfo.HOST_ADDRESS + "/api/Values/GetTodayData?stationId={0}&date={1}&lastValueId={2}", station_id, date.ToString("yyyy-MM-dd"), 0); break;
+                case 0: url = string.Format(CommonInfo.HOST_ADDRESS + CommonInfo.PATH_GETDATA, station_id, date.ToString("yyyy-MM-dd"), 0); break;
                 default: break;
             }
 
