@@ -131,14 +131,14 @@ namespace BooleanFormula
                     // It is an operator
                     if (stk.Count > 0)
                     {
-                        int item1 = OperatorValue(stk.Peek().ToString()[0]);
-                        int item2 = OperatorValue(input[i]);
+                        int top = OperatorValue(stk.Peek().ToString()[0]);
+                        int current = OperatorValue(input[i]);
                         // A lower-priority operator flushes waiting higher-priority ones to the
                         // output up to an open ")", so "&" binds tighter than "|": "a | b & c"
                         // gives "| a & b c".
-                        if (item2 < item1)
+                        if (current < top)
                         {
-                            while (stk.Count > 0 && !stk.Peek().Equals(")") && OperatorValue(stk.Peek().ToString()[0]) > item2)
+                            while (stk.Count > 0 && !stk.Peek().Equals(")") && OperatorValue(stk.Peek().ToString()[0]) > current)
                             {
                                 retVal = stk.Pop() + " " + retVal;
                             }
@@ -187,7 +187,7 @@ namespace BooleanFormula
                 {
                     // Reads the whole name backwards; the loop stops one past its start, so i is
                     // moved back up for the for loop's decrement.
-                    string temp = "";
+                    string name = "";
                     while (i >= 0 && (input[i] == '_' || input[i] == 'a' || input[i] == 'b' ||
                             input[i] == 'c' || input[i] == 'd' || input[i] == 'e' ||
                             input[i] == 'f' || input[i] == 'g' || input[i] == 'h' ||
@@ -202,11 +202,11 @@ namespace BooleanFormula
                             input[i] == '6' || input[i] == '7' || input[i] == '8' ||
                             input[i] == '9'))
                     {
-                        temp = input[i] + temp;
+                        name = input[i] + name;
                         i--;
                     }
                     i++;
-                    retVal = temp + " " + retVal;
+                    retVal = name + " " + retVal;
                     
                 }
                 else if (input[i] == ' ')
