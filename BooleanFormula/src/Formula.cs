@@ -23,19 +23,19 @@ namespace BooleanFormula
             // methods then consume.
             string s = ToPrefix(formulaString);
             s = s.Trim(); // Remove any white space
-            FormulaObject t = new And();
-            FormulaObject f = new Or();
+            FormulaObject a = new And();
+            FormulaObject o = new Or();
             FormulaObject n = new Not();
             FormulaObject v = new Variable();
-            if (t.nextIs(s))
+            if (a.nextIs(s))
             {
-                s = t.parse(s);
-                formula = t;
+                s = a.parse(s);
+                formula = a;
             }
-            else if (f.nextIs(s))
+            else if (o.nextIs(s))
             {
-                s = f.parse(s);
-                formula = f;
+                s = o.parse(s);
+                formula = o;
             }
             else if (n.nextIs(s))
             {
