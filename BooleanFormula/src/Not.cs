@@ -57,7 +57,6 @@ namespace BooleanFormula
                 throw new Exception("Unknown token during parse [" + substring[0] + "]");
             }
             substring = substring.Trim();
-            substring = substring.Trim();
             return substring;
         }
 
@@ -89,8 +88,7 @@ namespace BooleanFormula
         /// </summary>
         public ArrayList getVariableNames()
         {
-            ArrayList a = operand1.getVariableNames();
-            return a;
+            return operand1.getVariableNames();
         }
 
         FormulaObject operand1 = null;
