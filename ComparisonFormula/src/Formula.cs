@@ -21,10 +21,7 @@ namespace ComparisonFormula
             formula = null;
 
             // run ToPrefix for all input strings
-            string holder = ToPrefix(formulaString);
-
-            // Copy prefixed string into a new string for parsing
-            string parseMe = holder;
+            string parseMe = ToPrefix(formulaString);
             parseMe = parseMe.Trim();
             FormulaObject gt = new Greater();
             FormulaObject lt = new Less();
