@@ -163,7 +163,7 @@ namespace ComparisonFormula
                     input[i] == '4' || input[i] == '5' || input[i] == '6' || input[i] == '7' ||
                     input[i] == '8' || input[i] == '9')
                 {
-                    string temp = "";
+                    string number = "";
                     // A number is gathered backwards, including any '.', so "1.5" becomes one
                     // token. A '.' that directly follows the digits is included; a '.' before the
                     // first digit is not picked up as part of the number.
@@ -171,13 +171,13 @@ namespace ComparisonFormula
                     input[i] == '4' || input[i] == '5' || input[i] == '6' || input[i] == '7' ||
                     input[i] == '8' || input[i] == '9' ||  input[i] == '.'))
                     {
-                        temp = input[i].ToString() + temp;
+                        number = input[i].ToString() + number;
                         i--;
                     }
                     // The inner loop stops one character past the token. This step undoes that,
                     // because the for loop decrements again.
                     i++;
-                    prefix = temp + " " + prefix;
+                    prefix = number + " " + prefix;
                 }
                 else if (input[i] == 'a' || input[i] == 'b' || input[i] == 'c' || input[i] == 'd' ||
                     input[i] == 'e' || input[i] == 'f' || input[i] == 'g' || input[i] == 'h' ||
@@ -187,7 +187,7 @@ namespace ComparisonFormula
                     input[i] == 'u' || input[i] == 'v' || input[i] == 'w' || input[i] == 'x' ||
                     input[i] == 'y' || input[i] == 'z')
                 {
-                    string temp = "";
+                    string name = "";
                     // A name may contain '_' but must start with a letter. For example, in "x_1"
                     // the '1' is read as a separate number token.
                     while (i >= 0 && (input[i] == '_' || input[i] == 'a' || input[i] == 'b' ||
@@ -199,13 +199,13 @@ namespace ComparisonFormula
                     input[i] == 'u' || input[i] == 'v' || input[i] == 'w' || input[i] == 'x' ||
                     input[i] == 'y' || input[i] == 'z'))
                     {
-                        temp = input[i].ToString() + temp;
+                        name = input[i].ToString() + name;
                         i--;
                     }
                     // As with numbers, this gives back the extra decrement so that the for loop
                     // lands on the next character.
                     i++;
-                    prefix = temp + " " + prefix;
+                    prefix = name + " " + prefix;
                 }
 
                 else if (input[i] != ' ')
