@@ -56,8 +56,8 @@ namespace Common
                 // dependencies.
                 for (int i = 1; i <= sheet.LastRowNum; i++)
                 {
-                    IRow headRow = sheet.GetRow(i);
-                    if (headRow == null)
+                    IRow row = sheet.GetRow(i);
+                    if (row == null)
                         continue;
                     ICell cell;
                     string name = "";
@@ -71,64 +71,63 @@ namespace Common
                     bool keepOldValue = false;
                     string initial = "";
 
-                    cell = headRow.GetCell(0);
+                    cell = row.GetCell(0);
                     name = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(1);
+                    cell = row.GetCell(1);
                     type = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(2);
+                    cell = row.GetCell(2);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out section))
                             section = -1;
                     }
 
-                    cell = headRow.GetCell(3);
+                    cell = row.GetCell(3);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out block))
                             block = -1;
                     }
 
-                    cell = headRow.GetCell(4);
+                    cell = row.GetCell(4);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out index))
                             index = -1;
                     }
 
-                    cell = headRow.GetCell(5);
+                    cell = row.GetCell(5);
                     expression = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(6);
+                    cell = row.GetCell(6);
                     condition = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(7);
+                    cell = row.GetCell(7);
                     // Any non-blank text turns the flag on, so "false" or "0" also enable it.
                     postUpdate = cell != null ? !String.IsNullOrWhiteSpace(cell.ToString()) : false;
 
-                    cell = headRow.GetCell(8);
+                    cell = row.GetCell(8);
                     keepOldValue = cell != null ? !String.IsNullOrWhiteSpace(cell.ToString()) : false;
 
-                    cell = headRow.GetCell(9);
+                    cell = row.GetCell(9);
                     initial = cell != null ? cell.ToString() : "";
 
                     if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(type))
                         continue;
 
                     int j = 10;
-                    Dictionary<string, BooleanFormula.Formula> dependementsDictionary = new Dictionary<string, BooleanFormula.Formula>();
+                    Dictionary<string, BooleanFormula.Formula> dependencies = new Dictionary<string, BooleanFormula.Formula>();
                     // Dependency cells are read until the first missing cell, so a gap ends the
                     // list. Each cell is "StateText:formula"; text without exactly one colon is
                     // skipped.
-                    while ((cell = headRow.GetCell(j)) != null)
+                    while ((cell = row.GetCell(j)) != null)
                     {
-                        string rawTransitional = cell.ToString();
-                        string[] array = rawTransitional.Split(':');
-                        if (array.Length == 2)
+                        string[] parts = cell.ToString().Split(':');
+                        if (parts.Length == 2)
                         {
-                            dependementsDictionary.Add(array[0], new BooleanFormula.Formula(array[1]));
+                            dependencies.Add(parts[0], new BooleanFormula.Formula(parts[1]));
                         }
                         j++;
                     }
@@ -143,7 +142,7 @@ namespace Common
                         PostUpdate = postUpdate,
                         KeepOldValue = keepOldValue,
                         Initial = !String.IsNullOrWhiteSpace(initial) ? initial : DataDefault.STATUS_OFF,
-                        Dependencies = dependementsDictionary
+                        Dependencies = dependencies
                     };
 
                     // The type match is case-sensitive, and rows with any other type are ignored.
