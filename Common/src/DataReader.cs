@@ -221,13 +221,13 @@ namespace Common
         {
             // Field 1 must hold an integer section number. Otherwise neither states nor values are
             // updated.
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
 
-            if (!InBounds(1, array))
+            if (!InBounds(1, fields))
                 return;
 
             int logicalSectionIndex;
-            if (!Int32.TryParse(array[1], out logicalSectionIndex))
+            if (!Int32.TryParse(fields[1], out logicalSectionIndex))
                 return;
 
             // Values are refreshed first so that conditions see this message's numbers.
@@ -291,13 +291,13 @@ namespace Common
                 else
                 {
                     // State is defined explicitly
-                    if (!InBounds(config.Block, array))
+                    if (!InBounds(config.Block, fields))
                         continue;
 
-                    if (config.Index < 0 || config.Index >= array[config.Block].Length)
+                    if (config.Index < 0 || config.Index >= fields[config.Block].Length)
                         continue;
 
-                    char statusChar = array[config.Block][config.Index];
+                    char statusChar = fields[config.Block][config.Index];
                     // Only the OFF code character gives OFF; any other character gives ON.
                     newValue = statusChar.Equals(DataDefault.STATUSCODE_OFF) ? DataDefault.STATUS_OFF : DataDefault.STATUS_ON;
                 }
@@ -308,7 +308,7 @@ namespace Common
 
         private void UpdateValueDictionary(string rawData)
         {
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
 
             foreach (var kvp in _valueConfigDict)
             {
@@ -316,10 +316,10 @@ namespace Common
                 if (!String.IsNullOrEmpty(kvp.Value.Expression))
                     continue;
 
-                if (!InBounds(kvp.Value.Block, array))
+                if (!InBounds(kvp.Value.Block, fields))
                     continue;
 
-                string valueStr = array[kvp.Value.Block];
+                string valueStr = fields[kvp.Value.Block];
                 decimal value;
                 // Unparseable text keeps the previous value. Parsing follows the current culture's
                 // number format.

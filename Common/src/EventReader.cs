@@ -129,8 +129,8 @@ namespace Common
         public AlarmModel TranslateAlarm(string rawData)
         {
             int statusCode;
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
-            if (array.Length < 2 || !Int32.TryParse(array[1].Trim(), out statusCode))
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            if (fields.Length < 2 || !Int32.TryParse(fields[1].Trim(), out statusCode))
                 return null;
 
             EventConfiguration config;
@@ -164,10 +164,10 @@ namespace Common
             if (String.IsNullOrWhiteSpace(rawData))
                 return events;
 
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
             int seqNum;
             int statusCode;
-            if (array.Length < 2 || !Int32.TryParse(array[0].Trim(), out seqNum) || !Int32.TryParse(array[1].Trim(), out statusCode))
+            if (fields.Length < 2 || !Int32.TryParse(fields[0].Trim(), out seqNum) || !Int32.TryParse(fields[1].Trim(), out statusCode))
                 return events;
 
             if (seqNum == _currentSeqNum)
