@@ -264,28 +264,28 @@ namespace Common
                 }
                 else if (config.Dependencies.Count > 0)
                 {
-                    Dictionary<string, bool> paramDictionary2 = _stateDict
+                    Dictionary<string, bool> stateParamDictionary = _stateDict
                         .ToDictionary(kvp2 => kvp2.Key.ToLower(), kvp2 => kvp2.Value.BooleanState);
                     // The section number from field 1 is added as a variable set to true, so
                     // formulas can test which section sent the message. A state named with that
                     // number would make Add throw.
-                    paramDictionary2.Add(logicalSectionIndex.ToString(), true);
-                    Hashtable paramHashtable2 = new Hashtable(paramDictionary2);
+                    stateParamDictionary.Add(logicalSectionIndex.ToString(), true);
+                    Hashtable stateParamHashtable = new Hashtable(stateParamDictionary);
 
-                    bool notApplyDefault = true;
+                    bool noMatch = true;
                     // The first formula that evaluates true supplies its key as the new state
                     // text, so keys need not be ON or OFF.
                     foreach (var kvp2 in config.Dependencies)
                     {
-                        if (kvp2.Value.evaluate(paramHashtable2))
+                        if (kvp2.Value.evaluate(stateParamHashtable))
                         {
                             newValue = kvp2.Key;
-                            notApplyDefault = false;
+                            noMatch = false;
                             break;
                         }
                     }
                     // With no match the state becomes OFF, unless keep-old-value is set.
-                    if (notApplyDefault && config.KeepOldValue == true)
+                    if (noMatch && config.KeepOldValue == true)
                         newValue = state.State;
                 }
                 else
