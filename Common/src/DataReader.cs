@@ -338,8 +338,8 @@ namespace Common
         /// </summary>
         private void CalcColumns(Dictionary<string, decimal> paramDict)
         {
-            DataTable dtCustomers = new DataTable();
-            DataRow row = dtCustomers.NewRow();
+            DataTable table = new DataTable();
+            DataRow row = table.NewRow();
 
             foreach (var kvp in _valueConfigDict)
             {
@@ -348,10 +348,10 @@ namespace Common
                     decimal value;
                     if (paramDict.TryGetValue(kvp.Key, out value))
                     {
-                        DataColumn dummyColumn = new DataColumn();
-                        dummyColumn.DataType = System.Type.GetType("System.Decimal");
-                        dummyColumn.ColumnName = kvp.Key;
-                        dtCustomers.Columns.Add(dummyColumn);
+                        DataColumn valueColumn = new DataColumn();
+                        valueColumn.DataType = System.Type.GetType("System.Decimal");
+                        valueColumn.ColumnName = kvp.Key;
+                        table.Columns.Add(valueColumn);
                         row[kvp.Key] = value;
                     }
                 }
@@ -365,7 +365,7 @@ namespace Common
                     calculatedColumn.Expression = kvp.Value.Expression;
                     try
                     {
-                        dtCustomers.Columns.Add(calculatedColumn);
+                        table.Columns.Add(calculatedColumn);
                     }
                     catch (EvaluateException)
                     {
@@ -375,13 +375,13 @@ namespace Common
             }
 
             // Adding the row is what computes the expression columns.
-            dtCustomers.Rows.Add(row);
+            table.Rows.Add(row);
 
             int colLength = row.ItemArray.Length;
 
             for (var i = 0; i < colLength; i++)
             {
-                string columnName = dtCustomers.Columns[i].ColumnName;
+                string columnName = table.Columns[i].ColumnName;
                 DataConfiguration config = _valueConfigDict[columnName];
                 decimal quickValue = Convert.ToDecimal(row.ItemArray[i]);
                 paramDict[columnName] = quickValue;
