@@ -382,9 +382,7 @@ namespace Common
             for (var i = 0; i < colLength; i++)
             {
                 string columnName = table.Columns[i].ColumnName;
-                DataConfiguration config = _valueConfigDict[columnName];
-                decimal quickValue = Convert.ToDecimal(row.ItemArray[i]);
-                paramDict[columnName] = quickValue;
+                paramDict[columnName] = Convert.ToDecimal(row.ItemArray[i]);
             }
         }
 
