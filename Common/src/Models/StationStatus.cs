@@ -44,7 +44,7 @@ namespace Common.Models
         {
             get
             {
-                int compareResult = DateTime.Compare(LastReceivedTime.AddMinutes(15), DateTime.Now);
+                int compareResult = DateTime.Compare(LastReceivedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now);
 
                 return compareResult < 0;
             }
