@@ -31,8 +31,7 @@ namespace Common.DataAccess
             if (response.Success)
             {
                 // A malformed body still throws here, unlike request failures.
-                var result = JsonConvert.DeserializeObject<CompanyGetModel[]>(response.Content);
-                return result;
+                return JsonConvert.DeserializeObject<CompanyGetModel[]>(response.Content);
             }
             return null;
         }

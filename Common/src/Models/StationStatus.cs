@@ -44,9 +44,7 @@ namespace Common.Models
         {
             get
             {
-                int compareResult = DateTime.Compare(LastReceivedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now);
-
-                return compareResult < 0;
+                return DateTime.Compare(LastReceivedTime.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now) < 0;
             }
         }
 
