@@ -26,18 +26,18 @@ namespace Common
 
         public ValueTableReader()
         {
-            XSSFWorkbook _xssfContent;
+            XSSFWorkbook wb;
             // The relative path is resolved against the process working directory, not the
             // assembly folder. A missing file throws from this constructor.
             string pathConfig = Path.Combine("", string.Format("cfg/{0}", "valuetable.xlsx"));
             using (FileStream fileStream = new FileStream(pathConfig, FileMode.Open, FileAccess.Read))
             {
-                _xssfContent = new XSSFWorkbook(fileStream);
+                wb = new XSSFWorkbook(fileStream);
             }
-            if (_xssfContent != null)
+            if (wb != null)
             {
                 _valueConfigsList = new List<ValueTableConfiguration>();
-                ISheet sheet = _xssfContent.GetSheetAt(0);
+                ISheet sheet = wb.GetSheetAt(0);
                 // Row 0 is a header and is skipped. LastRowNum is zero-based and inclusive, so the
                 // last row is read.
                 for (int i = 1; i <= sheet.LastRowNum; i++)
