@@ -56,8 +56,8 @@ namespace Common
                 // dependencies.
                 for (int i = 1; i <= sheet.LastRowNum; i++)
                 {
-                    IRow headRow = sheet.GetRow(i);
-                    if (headRow == null)
+                    IRow row = sheet.GetRow(i);
+                    if (row == null)
                         continue;
                     ICell cell;
                     string name = "";
@@ -71,64 +71,63 @@ namespace Common
                     bool keepOldValue = false;
                     string initial = "";
 
-                    cell = headRow.GetCell(0);
+                    cell = row.GetCell(0);
                     name = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(1);
+                    cell = row.GetCell(1);
                     type = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(2);
+                    cell = row.GetCell(2);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out section))
                             section = -1;
                     }
 
-                    cell = headRow.GetCell(3);
+                    cell = row.GetCell(3);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out block))
                             block = -1;
                     }
 
-                    cell = headRow.GetCell(4);
+                    cell = row.GetCell(4);
                     if (cell != null)
                     {
                         if (!Int32.TryParse(cell.ToString(), out index))
                             index = -1;
                     }
 
-                    cell = headRow.GetCell(5);
+                    cell = row.GetCell(5);
                     expression = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(6);
+                    cell = row.GetCell(6);
                     condition = cell != null ? cell.ToString() : "";
 
-                    cell = headRow.GetCell(7);
+                    cell = row.GetCell(7);
                     // Any non-blank text turns the flag on, so "false" or "0" also enable it.
                     postUpdate = cell != null ? !String.IsNullOrWhiteSpace(cell.ToString()) : false;
 
-                    cell = headRow.GetCell(8);
+                    cell = row.GetCell(8);
                     keepOldValue = cell != null ? !String.IsNullOrWhiteSpace(cell.ToString()) : false;
 
-                    cell = headRow.GetCell(9);
+                    cell = row.GetCell(9);
                     initial = cell != null ? cell.ToString() : "";
 
                     if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(type))
                         continue;
 
                     int j = 10;
-                    Dictionary<string, BooleanFormula.Formula> dependementsDictionary = new Dictionary<string, BooleanFormula.Formula>();
+                    Dictionary<string, BooleanFormula.Formula> dependencies = new Dictionary<string, BooleanFormula.Formula>();
                     // Dependency cells are read until the first missing cell, so a gap ends the
                     // list. Each cell is "StateText:formula"; text without exactly one colon is
                     // skipped.
-                    while ((cell = headRow.GetCell(j)) != null)
+                    while ((cell = row.GetCell(j)) != null)
                     {
-                        string rawTransitional = cell.ToString();
-                        string[] array = rawTransitional.Split(':');
-                        if (array.Length == 2)
+                        string[] parts = cell.ToString().Split(':');
+                        if (parts.Length == 2)
                         {
-                            dependementsDictionary.Add(array[0], new BooleanFormula.Formula(array[1]));
+                            dependencies.Add(parts[0], new BooleanFormula.Formula(parts[1]));
                         }
                         j++;
                     }
@@ -143,7 +142,7 @@ namespace Common
                         PostUpdate = postUpdate,
                         KeepOldValue = keepOldValue,
                         Initial = !String.IsNullOrWhiteSpace(initial) ? initial : DataDefault.STATUS_OFF,
-                        Dependencies = dependementsDictionary
+                        Dependencies = dependencies
                     };
 
                     // The type match is case-sensitive, and rows with any other type are ignored.
@@ -222,13 +221,13 @@ namespace Common
         {
             // Field 1 must hold an integer section number. Otherwise neither states nor values are
             // updated.
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
 
-            if (!InBounds(1, array))
+            if (!InBounds(1, fields))
                 return;
 
             int logicalSectionIndex;
-            if (!Int32.TryParse(array[1], out logicalSectionIndex))
+            if (!Int32.TryParse(fields[1], out logicalSectionIndex))
                 return;
 
             // Values are refreshed first so that conditions see this message's numbers.
@@ -265,40 +264,40 @@ namespace Common
                 }
                 else if (config.Dependencies.Count > 0)
                 {
-                    Dictionary<string, bool> paramDictionary2 = _stateDict
+                    Dictionary<string, bool> stateParamDictionary = _stateDict
                         .ToDictionary(kvp2 => kvp2.Key.ToLower(), kvp2 => kvp2.Value.BooleanState);
                     // The section number from field 1 is added as a variable set to true, so
                     // formulas can test which section sent the message. A state named with that
                     // number would make Add throw.
-                    paramDictionary2.Add(logicalSectionIndex.ToString(), true);
-                    Hashtable paramHashtable2 = new Hashtable(paramDictionary2);
+                    stateParamDictionary.Add(logicalSectionIndex.ToString(), true);
+                    Hashtable stateParamHashtable = new Hashtable(stateParamDictionary);
 
-                    bool notApplyDefault = true;
+                    bool noMatch = true;
                     // The first formula that evaluates true supplies its key as the new state
                     // text, so keys need not be ON or OFF.
                     foreach (var kvp2 in config.Dependencies)
                     {
-                        if (kvp2.Value.evaluate(paramHashtable2))
+                        if (kvp2.Value.evaluate(stateParamHashtable))
                         {
                             newValue = kvp2.Key;
-                            notApplyDefault = false;
+                            noMatch = false;
                             break;
                         }
                     }
                     // With no match the state becomes OFF, unless keep-old-value is set.
-                    if (notApplyDefault && config.KeepOldValue == true)
+                    if (noMatch && config.KeepOldValue == true)
                         newValue = state.State;
                 }
                 else
                 {
                     // State is defined explicitly
-                    if (!InBounds(config.Block, array))
+                    if (!InBounds(config.Block, fields))
                         continue;
 
-                    if (config.Index < 0 || config.Index >= array[config.Block].Length)
+                    if (config.Index < 0 || config.Index >= fields[config.Block].Length)
                         continue;
 
-                    char statusChar = array[config.Block][config.Index];
+                    char statusChar = fields[config.Block][config.Index];
                     // Only the OFF code character gives OFF; any other character gives ON.
                     newValue = statusChar.Equals(DataDefault.STATUSCODE_OFF) ? DataDefault.STATUS_OFF : DataDefault.STATUS_ON;
                 }
@@ -309,7 +308,7 @@ namespace Common
 
         private void UpdateValueDictionary(string rawData)
         {
-            string[] array = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
+            string[] fields = rawData.Trim().Split(DataDefault.DELIMITER_CHAR);
 
             foreach (var kvp in _valueConfigDict)
             {
@@ -317,10 +316,10 @@ namespace Common
                 if (!String.IsNullOrEmpty(kvp.Value.Expression))
                     continue;
 
-                if (!InBounds(kvp.Value.Block, array))
+                if (!InBounds(kvp.Value.Block, fields))
                     continue;
 
-                string valueStr = array[kvp.Value.Block];
+                string valueStr = fields[kvp.Value.Block];
                 decimal value;
                 // Unparseable text keeps the previous value. Parsing follows the current culture's
                 // number format.
@@ -339,8 +338,8 @@ namespace Common
         /// </summary>
         private void CalcColumns(Dictionary<string, decimal> paramDict)
         {
-            DataTable dtCustomers = new DataTable();
-            DataRow row = dtCustomers.NewRow();
+            DataTable table = new DataTable();
+            DataRow row = table.NewRow();
 
             foreach (var kvp in _valueConfigDict)
             {
@@ -349,10 +348,10 @@ namespace Common
                     decimal value;
                     if (paramDict.TryGetValue(kvp.Key, out value))
                     {
-                        DataColumn dummyColumn = new DataColumn();
-                        dummyColumn.DataType = System.Type.GetType("System.Decimal");
-                        dummyColumn.ColumnName = kvp.Key;
-                        dtCustomers.Columns.Add(dummyColumn);
+                        DataColumn valueColumn = new DataColumn();
+                        valueColumn.DataType = System.Type.GetType("System.Decimal");
+                        valueColumn.ColumnName = kvp.Key;
+                        table.Columns.Add(valueColumn);
                         row[kvp.Key] = value;
                     }
                 }
@@ -366,7 +365,7 @@ namespace Common
                     calculatedColumn.Expression = kvp.Value.Expression;
                     try
                     {
-                        dtCustomers.Columns.Add(calculatedColumn);
+                        table.Columns.Add(calculatedColumn);
                     }
                     catch (EvaluateException)
                     {
@@ -376,16 +375,14 @@ namespace Common
             }
 
             // Adding the row is what computes the expression columns.
-            dtCustomers.Rows.Add(row);
+            table.Rows.Add(row);
 
             int colLength = row.ItemArray.Length;
 
             for (var i = 0; i < colLength; i++)
             {
-                string columnName = dtCustomers.Columns[i].ColumnName;
-                DataConfiguration config = _valueConfigDict[columnName];
-                decimal quickValue = Convert.ToDecimal(row.ItemArray[i]);
-                paramDict[columnName] = quickValue;
+                string columnName = table.Columns[i].ColumnName;
+                paramDict[columnName] = Convert.ToDecimal(row.ItemArray[i]);
             }
         }
 
