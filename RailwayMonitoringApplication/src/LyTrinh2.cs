@@ -83,7 +83,7 @@ namespace RailwayMonitoringApplication
         /// </summary>
         private bool IsHistory(ref report_value newRecord)
         {
-            return DateTime.Compare(newRecord.happened_time.AddMinutes(15), DateTime.Now) < 0;
+            return DateTime.Compare(newRecord.happened_time.AddMinutes(CommonInfo.LOST_SIGNAL_TIME_OUT), DateTime.Now) < 0;
         }
 
         private bool IsRepeated(ref report_value newRecord)
